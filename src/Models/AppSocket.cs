@@ -1,0 +1,468 @@
+using System;
+using System.Text.Json;
+
+using WebSocketSharp;
+
+using DalveTro.Models.SocketModels;
+
+namespace DalveTro.Models
+{
+    public class AppSocket : IAppSocket
+    {
+
+        #region events
+        public event EventHandler OnDisconnect;
+        public event EventHandler OnConnect;
+        public event EventHandler<InitializeInformationDetail> OnInitializeInformation;
+        public event EventHandler<string> OnMessage;
+        public event EventHandler<string> OnPing;
+        public event EventHandler<UpdateProgress> OnUpdate;
+        public event EventHandler<ResultQuarantine> OnResultQuarantine;
+        public event EventHandler<UpdateDoStart> OnUpdateStart;
+        public event EventHandler<UpdateDoFinish> OnUpdateFinish;
+        public event EventHandler<ScanningFileName> OnScaning;
+        public event EventHandler<ScanningFinishing> OnScanningFinish;
+        public event EventHandler<ResultSecurityReport> OnSecurityReport;
+        public event EventHandler<ResultAbout> OnAbout;
+        public event EventHandler<ResultPrivacyStatus> OnPrivacyStatus;
+        public event EventHandler<ResultUpdateSettings> OnUpdateSettings;
+        public event EventHandler<ResultGetMode> OnGetMode;
+        public event EventHandler<ResultPacket> OnLicenseStep2;
+        public event EventHandler<ResultPacket> OnSetPrivacyItemWebAccessStatus;
+        public event EventHandler<ResultPacket> OnSetPrivacyItemRealtimeStatus;
+        
+        #endregion
+
+        #region propertis
+        public int Mode { get; set; }
+        WebSocketSharp.WebSocket Socket { get; }
+        /// <summary>
+        /// Replaced by each get-initialize-information reply; null until the first one arrives.
+        /// </summary>
+        public InitializeInformationDetail InitializeInformationDetail { get; set; }
+        /// <summary>
+        /// Holds the last licence reply with its code and phone number already masked; null until
+        /// one arrives.
+        /// </summary>
+        public DataLicenseRes License { get; set; }
+        public Action<ResultLicenseTrial> OnResultLicenseTrial { get; set; }
+        public Action<ResultLicenseStep1> OnResultLicenseStep1 { get; set; }
+        public Action<ResultLicense> OnResultLicense { get; set; }
+        /// <summary>
+        /// Starts at construction time, so it looks fresh before any initialize reply has arrived.
+        /// </summary>
+        public DateTime LastReciveInitialize { get; private set; } = DateTime.Now;
+        public WebSocketSharp.WebSocketState State
+        {
+            get
+            {
+                return Socket.ReadyState;
+            }
+        }
+        #endregion
+
+        #region construction
+        public AppSocket()
+        {
+            // EmitOnPing makes incoming pings arrive through OnMessage with IsPing set, and the
+            // handler below forwards them to OnPing.
+            Socket = new WebSocketSharp.WebSocket("ws://localhost:5113")
+            {
+                EmitOnPing = true,
+                Log = { Level = LogLevel.Debug }
+            };
+            Socket.OnOpen += (object sender, System.EventArgs args) => {
+                OnConnect?.Invoke(this, null);
+            };
+            Socket.OnClose += (object sender,CloseEventArgs args) =>
+            {
+                OnDisconnect?.Invoke(this, null);
+            };
+
+            // Replies are routed by a substring search over the whole raw payload, and the first
+            // matching branch wins. A marker that appears anywhere in the data, such as inside a
+            // file name, also matches, so keep more specific markers ahead of the ones they
+            // contain.
+            Socket.OnMessage += (sender, e) =>
+            {
+                if (e.IsPing == true)
+                {
+                    OnPing?.Invoke(this, e.Data);
+                    return;
+                }
+            else if (e.Data.Contains("license-step2"))
+            {
+                var lic = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
+                OnLicenseStep2?.Invoke(this, lic);
+            }
+             else if (e.Data.Contains("set-privacy-item-web-access-status"))
+            {
+                var lic = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
+                OnSetPrivacyItemWebAccessStatus?.Invoke(this, lic);
+            }
+             else if (e.Data.Contains("set-privacy-item-realtime-status"))
+            {
+                var lic = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
+                OnSetPrivacyItemRealtimeStatus?.Invoke(this, lic);
+            }
+            else if (e.Data.Contains("get-initialize-information"))
+                {
+                    var info = JsonSerializer.Deserialize<InitializeInformation>(e.Data);
+                    // An initialize reply also counts as liveness: the timestamp is refreshed and
+                    // the raw text is raised through OnPing too.
+                    LastReciveInitialize = System.DateTime.Now;
+                    InitializeInformationDetail = info.Data;
+                    OnInitializeInformation?.Invoke(this, info.Data);
+                    OnPing?.Invoke(this, e.Data);
+                    return;
+                }
+                else if (e.Data.Contains("get-license-information"))
+                {
+                    var lis = JsonSerializer.Deserialize<ResultLicense>(e.Data, MyJsonUtils.JsonOptions());
+                    // Masking happens before storing and before the callback, so License and
+                    // handlers only ever see the masked forms.
+                    lis.Data.License = GetCodeLicense(lis.Data.License);
+                    lis.Data.PhoneNumber = GetPhoneNumber(lis.Data.PhoneNumber);
+                    License = lis.Data;
+                    OnResultLicense?.Invoke(lis);
+                    return;
+                }
+                else if (e.Data.Contains("get-privacy-items-status"))
+                {
+                    var pri = JsonSerializer.Deserialize<ResultPrivacyStatus>(e.Data, MyJsonUtils.JsonOptions());
+                    OnPrivacyStatus?.Invoke(this, pri);
+                    return;
+                }
+                else if (e.Data.Contains("get-update-settings"))
+                {
+                    var pri = JsonSerializer.Deserialize<ResultUpdateSettings>(e.Data, MyJsonUtils.JsonOptions());
+                    OnUpdateSettings?.Invoke(this, pri);
+                    return;
+                }
+                else if (e.Data.Contains("get-antivirus-mode"))
+                {
+                    var data = JsonSerializer.Deserialize<ResultGetMode>(e.Data, MyJsonUtils.JsonOptions());
+                    // Mode is updated before handlers run, so they read the new value.
+                    Mode = data.Data.Mode;
+                    OnGetMode?.Invoke(this, data);
+                    return;
+                }
+                else if (e.Data.Contains("get-security-report"))
+                {
+                    var _message = JsonSerializer.Deserialize<ResultSecurityReport>(e.Data, MyJsonUtils.JsonOptions());
+                    OnSecurityReport?.Invoke(this, _message);
+                    return;
+                }
+                else if (e.Data.Contains("get-about"))
+                {
+                    var _message = JsonSerializer.Deserialize<ResultAbout>(e.Data, MyJsonUtils.JsonOptions());
+                    OnAbout?.Invoke(this, _message);
+                    return;
+                }
+
+                else if (e.Data.Contains("license-trial"))
+                {
+                    var lis = JsonSerializer.Deserialize<ResultLicenseTrial>(e.Data, MyJsonUtils.JsonOptions());
+                    OnResultLicenseTrial?.Invoke(lis);
+                    return;
+                }
+                else if (e.Data.Contains("license-step1"))
+                {
+                    var lis = JsonSerializer.Deserialize<ResultLicenseStep1>(e.Data, MyJsonUtils.JsonOptions());
+                    OnResultLicenseStep1?.Invoke(lis);
+                    return;
+                }
+
+                else if (e.Data.Contains("quarantine-files-name"))
+                {
+                    var _message = JsonSerializer.Deserialize<ResultQuarantine>(e.Data, MyJsonUtils.JsonOptions());
+                    OnResultQuarantine?.Invoke(this, _message);
+                    return;
+                }
+                else if (e.Data.Contains("updating-db-progress"))
+                {
+                    var _message = JsonSerializer.Deserialize<UpdateProgress>(e.Data, MyJsonUtils.JsonOptions());
+                    OnUpdate?.Invoke(this, _message);
+                    return;
+                }
+                else if (e.Data.Contains("database-update-start"))
+                {
+                    var _message = JsonSerializer.Deserialize<UpdateDoStart>(e.Data, MyJsonUtils.JsonOptions());
+                    OnUpdateStart?.Invoke(this, _message);
+                    return;
+                }
+                else if (e.Data.Contains("database-update-finish"))
+                {
+                    var _message = JsonSerializer.Deserialize<UpdateDoFinish>(e.Data, MyJsonUtils.JsonOptions());
+                    OnUpdateFinish?.Invoke(this, _message);
+                    return;
+                }
+                else if (e.Data.Contains("scanning-file-name"))
+                {
+                    var _message = JsonSerializer.Deserialize<ScanningFileName>(e.Data, MyJsonUtils.JsonOptions());
+                    OnScaning?.Invoke(this, _message);
+                    return;
+                }
+                else if (e.Data.Contains("scanning-finish"))
+                {
+                    var _message = JsonSerializer.Deserialize<ScanningFinishing>(e.Data, MyJsonUtils.JsonOptions());
+                    OnScanningFinish?.Invoke(this, _message);
+                    return;
+                }
+                // Reached by every payload that no branch matched, and after the three
+                // non-returning branches above.
+                OnMessage?.Invoke(this, e.Data);
+            };
+            Socket.OnError += (sender, e) =>
+            {
+                // Socket errors share OnMessage with unmatched payloads; handlers receive only the
+                // error text.
+                OnMessage?.Invoke(this, e.Message);
+            };
+            Socket.OnClose += (sender, e) =>
+            {
+                
+            };
+        }
+        #endregion
+        #region method
+        /// <summary>
+        /// Keeps the first five characters and stars the rest, so "ABCDEFGH" becomes "ABCDE***".
+        /// Null, empty and anything under six characters are returned unchanged.
+        /// </summary>
+        string GetCodeLicense(string license)
+        {
+            if (string.IsNullOrEmpty(license))
+            {
+                return license;
+            }
+            if (license.Length < 6)
+                return license;
+            return license.Substring(0, 5) + (((license.Length - 5) > 0) ? new string('*', (license.Length - 5)) : "");
+        }
+        /// <summary>
+        /// Keeps the first four characters, adds Length - 4 stars, then appends the last two
+        /// characters again, so the result is two characters longer. "1234567890" becomes
+        /// "1234******90". Null, empty and anything under six characters are returned unchanged.
+        /// </summary>
+        string GetPhoneNumber(string phoneNumber)
+        {
+            if (string.IsNullOrEmpty(phoneNumber))
+                return phoneNumber;
+            if (phoneNumber.Length < 6)
+                return phoneNumber;
+            return phoneNumber.Substring(0, 4) + (((phoneNumber.Length - 4) > 0) ? new string('*', phoneNumber.Length - 4) : "") + phoneNumber.Substring(phoneNumber.Length - 2, 2);
+        }
+        /// <summary>
+        /// Returns false when already open, so false alone does not mean disconnected. Connect
+        /// errors are swallowed; the result is the state after the attempt.
+        /// </summary>
+        public bool Connect()
+        {
+            if (Socket.ReadyState == WebSocketSharp.WebSocketState.Open)
+                return false;
+            try
+            {
+                Socket.Connect();
+            }
+            catch
+            {
+
+            }
+            return Socket.ReadyState == WebSocketSharp.WebSocketState.Open;
+        }
+        /// <summary>
+        /// True only if the socket reports Closed once Close returns.
+        /// </summary>
+        public bool Close()
+        {
+            Socket.Close();
+            return Socket.ReadyState == WebSocketSharp.WebSocketState.Closed;
+        }
+
+        /// <summary>
+        /// Always returns true; the result says nothing about delivery or any reply.
+        /// </summary>
+        bool Send(object data)
+        {
+            var str = JsonSerializer.Serialize(data, MyJsonUtils.JsonOptions());
+            Send(str);
+            return true;
+        }
+        bool Send(string data)
+        {
+            Socket.Send(data);
+            return true;
+        }
+        #region isi a volan
+
+        public bool GetQuarantine()
+        {
+            var str = new SocketModels.GetQuarantine();
+            return Send(str);
+        }
+        public bool GetSecurityReport()
+        {
+            var sr = new SocketModels.GetSecurityReport();
+            return Send(sr);
+        }
+        public bool GetAbout()
+        {
+            var sr = new SocketModels.GetAbout();
+            return Send(sr);
+        }
+        public bool AddQuarantineFileByName(string file)
+        {
+            var sr = new SocketModels.QuarantineFileByName();
+            sr.Type = "add-quarantine-file-by-name";
+            sr.Data.Filename = file;
+            return Send(sr);
+        }
+        public bool DeleteQuarantineFileByName(string file )
+        {
+            var sr = new SocketModels.QuarantineFileByName();
+            sr.Type = "delete-quarantine-file-by-name";
+            sr.Data.Filename = file;
+            return Send(sr);
+        }
+        public bool RestoreQuarantineFileByName(string file)
+        {
+            var sr = new SocketModels.QuarantineFileByName();
+            sr.Type = "restore-quarantine-file-by-name";
+            sr.Data.Filename = file;
+            return Send(sr);
+        }
+        public void Ping()
+        {
+            Send("{\"type\":\"ping\",\"data\":{}}");
+        }
+        /// <summary>
+        /// item is written into the JSON unescaped, so the callers pass only fixed type names. The
+        /// web-access and realtime replies are recognised by these same names.
+        /// </summary>
+        bool SetPrivacy(string item, bool state)
+        {
+            return Send("{\"type\":\"" + item + "\",\"data\":{\"status\":"+(state ?  "true" : "false") + "}}");
+        }
+
+        public bool GetPrivacy()
+        {
+            return Send("{\"type\":\"get-privacy-items-status\",\"data\":{}}");
+        }
+        public bool GetUpdateSettings()
+        {
+            return Send("{\"type\":\"get-update-settings\",\"data\":{}}");
+        }
+        public bool GetMode()
+        {
+            return Send("{\"type\":\"get-antivirus-mode\",\"data\":{}}");
+        }
+        public bool SetPrivacyRealtime(bool state) //set-privacy-item-realtime-status
+        {
+            return SetPrivacy("set-privacy-item-realtime-status", state);
+        }
+        /// <summary>
+        /// interval is written as a bare JSON number.
+        /// </summary>
+        public bool SetUpdateSettingsIntervalTime(int interval)
+        {
+            //set-update-interval 
+            return Send("{\"type\":\"set-update-interval\" ,\"data\":{\"interval\": " + interval.ToString() + "}}");
+        }
+        public bool SetMode(int mode)
+        {
+
+            return Send("{\"type\":\"set-antivirus-mode\",\"data\":{\"mode\":" + mode.ToString() + "}}");
+        }
+        public bool PerformUpgradAV()
+        {
+            return Send("{\"type\":\"perform-upgrade\",\"data\":{}}");
+        }
+        public bool ClearDbCache()
+        {
+            return Send("{\"type\":\"clear-db-cache\",\"data\":{}}");
+        }
+        public bool SetPrivacyGamer(bool state)
+        {
+            return SetPrivacy("set-privacy-item-gamer-mode-status", state);
+        }
+        public bool SetPrivacyEmail(bool state)
+        {
+            return SetPrivacy("set-privacy-item-email-protection-status", state);
+        }
+        public bool SetPrivacyWeb(bool state)
+        {
+            return SetPrivacy("set-privacy-item-web-access-status", state);
+        }
+        public bool CustomScan(string[] path)
+        {
+            var stp = new SocketModels.CustomScan(path);
+            return Send(stp);
+        }
+        /// <summary>
+        /// Reuses the full-scan packet with only Type changed.
+        /// </summary>
+        public bool QuickScan(string path)
+        {
+            var fs = new SocketModels.FullScan(path);
+            fs.Type = "quick-scan";
+            return Send(fs);
+        }
+        public bool FullScan(string path)
+        {
+            var fs = new SocketModels.FullScan(path);
+            return Send(fs);
+        }
+        public bool StopScan()
+        {
+            var fs = new SocketModels.StopScan();
+            return Send(fs);
+        }
+        public bool GetScanInformation()
+        {
+            var fs = new SocketModels.ScanInformation();
+            return Send(fs);
+        }
+        /// <summary>
+        /// Requests licence information right after the trial request. The trial reply arrives
+        /// through OnResultLicenseTrial and the licence through OnResultLicense, in whatever order
+        /// the engine sends them.
+        /// </summary>
+        public bool LicenseTrial(LicenseTrial data)
+        {
+            var ret = Send(data);
+            GetLicense();
+            return ret;
+        }
+        public bool LicenseStep2(License data)
+        {
+            return Send(data);
+        }
+        public bool GetInitializeInformation()
+        {
+            var data = new SocketModels.GetInitializeInformation();
+            return Send(data);
+        }
+        public bool GetLicense()
+        {
+            var lic = new SocketModels.GetLicense();
+            return Send(lic);
+        }
+        public bool LicenseStep1(string code)
+        {
+            // The code goes through JsonSerializer so quotes and backslashes become a valid JSON
+            // string.
+            return Send("{\"type\":\"license-step1\",\"data\":{\"license\":" + JsonSerializer.Serialize(code) + "}}");
+        }
+        public bool GetUpdate()
+        {
+            return Send(new GetUpdate());
+        }
+        public bool StopUpdateDb()
+        {
+            return Send(new StopUpdateDb()); 
+        }
+        #endregion
+        #endregion
+    }
+}

@@ -1,0 +1,29 @@
+using System.Globalization;
+using System.Threading;
+
+namespace DalveTro.Models
+{
+    public static class Culture
+    {
+        /// <summary>
+        /// Affects the calling thread only; an unknown culture name throws
+        /// CultureNotFoundException.
+        /// </summary>
+        public static void SetCultureInfo(string clature)
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(clature);
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(clature);
+        }
+
+        public static void SetCultureInfoFa()
+        {
+            SetCultureInfo("fa-IR");
+        }
+
+        public static void SetCultureInfoEn()
+        {
+            SetCultureInfo("en-us");
+        }
+    }
+
+}
