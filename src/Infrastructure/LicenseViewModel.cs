@@ -12,6 +12,7 @@ using DalveTro.Mvvm;
 using System.ComponentModel;
 using System.Windows.Input;
 using Microsoft.Extensions.FileProviders;
+using License = DalveTro.Models.SocketModels.License;
 
 namespace DalveTro.Infrastructure
 {

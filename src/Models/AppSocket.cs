@@ -291,7 +291,15 @@ namespace DalveTro.Models
         }
         bool Send(string data)
         {
-            Socket.Send(data);
+            try
+            {
+                Socket.Send(data);
+            }
+            catch (InvalidOperationException e)
+            {
+                // Sent while the socket is not open: reported like other socket errors.
+                OnMessage?.Invoke(this, e.Message);
+            }
             return true;
         }
         #region isi a volan

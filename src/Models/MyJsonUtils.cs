@@ -1,5 +1,4 @@
 using System.Text.Json;
-using DalveTro.Mvvm.MyJsonConverters;
 
 namespace DalveTro.Models
 {

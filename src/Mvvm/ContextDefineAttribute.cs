@@ -7,7 +7,7 @@ namespace DalveTro.Mvvm
     /// Links a type to a context class through ContextClass; the constructor stores the given type
     /// without checking it.
     /// </summary>
-    public class ContextDefineAttribute : Attribute
+    public class ContextDefineAttribute
     {
         public Type ContextClass { get; set; }
 

@@ -62,7 +62,7 @@ namespace DalveTro.Views
                 // standard tip, and 4 to close the custom balloon; any other value does nothing.
                 if (type == 1)
                 {
-                    var balloon = new FancyBalloon() { BalloonText = message, BalloonTitle = title };
+                    var balloon = new ScanBalloon() { BalloonText = message, BalloonTitle = title };
 
                     this.MyNotifyIcon.ShowCustomBalloon(balloon, System.Windows.Controls.Primitives.PopupAnimation.Fade, 6 * 1000);
                 }

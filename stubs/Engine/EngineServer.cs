@@ -1,0 +1,292 @@
+// Part of the protection engine's stand-in (see Program.cs): the server and what it answers.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using WebSocketSharp;
+using WebSocketSharp.Server;
+
+namespace DalveTro.Engine
+{
+    public class EngineServer
+    {
+        public const int Port = 5113;
+
+        /// <summary>
+        /// Written in two parts so that this source file does not itself hold the test string.
+        /// </summary>
+        public const string Eicar = @"X5O!P%@AP[4\PZX54(P^)7CC)7}$" + "EICAR-STANDARD-ANTIVIRUS-TEST-FILE!$H+H*";
+
+        /// <summary>
+        /// The licence server's answers: none of them is one that DalveTro takes as success.
+        /// </summary>
+        public const int LicenseRefused = 1001;
+        public const int LicenseStep1Refused = 901;
+        public const string LicenseRefusedMessage = "The licence server refused the request.";
+
+        private readonly WebSocketServer _server;
+        private readonly object _lock = new object();
+        private readonly List<Dictionary<string, object>> _quarantine = new List<Dictionary<string, object>>();
+        private readonly Dictionary<string, bool> _privacy = new Dictionary<string, bool>
+        {
+            ["realtime"] = true, ["gamer_mode"] = false, ["email_protection"] = false, ["web_access"] = false
+        };
+        private int _mode;
+        private int _interval = 60;
+        private long _scanned;
+        private long _infected;
+        private double _lastScanStart;
+        private double _lastUpdate;
+        private double _lastUpdateCheck;
+        private int _quarantineCount;
+        private CancellationTokenSource _scan = new CancellationTokenSource();
+        private CancellationTokenSource _update = new CancellationTokenSource();
+
+        /// <summary>
+        /// The folder that paths under c:\ map onto.
+        /// </summary>
+        public string Root { get; set; }
+
+        /// <summary>
+        /// Pause between two scanned files and between two update steps, so that a stop can come
+        /// in between.
+        /// </summary>
+        public int StepDelay { get; set; } = 20;
+
+        public EngineServer(string root)
+        {
+            Root = root;
+            _server = new WebSocketServer(IPAddress.Loopback, Port);
+            _server.AddWebSocketService<Session>("/", session => session.Engine = this);
+        }
+
+        public void Start() => _server.Start();
+
+        public void Stop() => _server.Stop();
+
+        private static double Now() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+        private static object Res(int code = 0, string msg = "") => new { code, msg };
+
+        private class Session : WebSocketBehavior
+        {
+            public EngineServer Engine { get; set; }
+
+            public void Reply(object message) => Send(JsonSerializer.Serialize(message));
+
+            protected override void OnMessage(MessageEventArgs e) => Engine.Answer(this, e.Data);
+        }
+
+        private void Answer(Session session, string text)
+        {
+            using var request = JsonDocument.Parse(text);
+            var type = request.RootElement.GetProperty("type").GetString();
+            request.RootElement.TryGetProperty("data", out var data);
+            string Text(string key) => data.ValueKind == JsonValueKind.Object && data.TryGetProperty(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
+            var reply = (Action<object>)session.Reply;
+
+            lock (_lock)
+            {
+                switch (type)
+                {
+                    case "get-initialize-information":
+                        reply(new
+                        {
+                            type,
+                            data = new
+                            {
+                                LastScanStartTime = _lastScanStart,
+                                LastSuccessfulUpdateTime = _lastUpdate,
+                                DetectionEngine = (double)_scanned,
+                                DetectionOccurred = (double)_infected,
+                                ExpireDate = 0.0,
+                                LastCheckForUpdate = _lastUpdateCheck,
+                                IsActive = false,
+                                TrialUsed = false
+                            }
+                        });
+                        break;
+                    case "get-license-information":
+                        reply(new
+                        {
+                            type, res = Res(),
+                            data = new { first_name = "", last_name = "", country = "", company_name = "", email = "", phone_number = "", city = "", license = "", expire_date = 0 }
+                        });
+                        break;
+                    case "license-trial":
+                        reply(new { type, res = Res(LicenseRefused, LicenseRefusedMessage), data = JsonSerializer.Deserialize<object>(data.GetRawText()) });
+                        break;
+                    case "license-step1":
+                        reply(new { type, res = Res(LicenseRefused, LicenseRefusedMessage), data = new { status_code = LicenseStep1Refused, status = LicenseRefusedMessage } });
+                        break;
+                    case "license-step2":
+                        reply(new { type, res = Res(LicenseRefused, LicenseRefusedMessage) });
+                        break;
+                    case "get-privacy-items-status":
+                        reply(new { type, res = Res(), data = new Dictionary<string, bool>(_privacy) });
+                        break;
+                    case "set-privacy-item-realtime-status":
+                    case "set-privacy-item-gamer-mode-status":
+                    case "set-privacy-item-email-protection-status":
+                    case "set-privacy-item-web-access-status":
+                        var item = type.Substring("set-privacy-item-".Length).Replace("-status", "").Replace("-", "_");
+                        _privacy[item] = data.GetProperty("status").GetBoolean();
+                        reply(new { type, res = Res() });
+                        break;
+                    case "get-update-settings":
+                        reply(new { type, res = Res(), data = new { interval_time = _interval } });
+                        break;
+                    case "set-update-interval":
+                        _interval = data.GetProperty("interval").GetInt32();
+                        reply(new { type, res = Res() });
+                        break;
+                    case "get-antivirus-mode":
+                        reply(new { type, res = Res(), data = new { mode = _mode } });
+                        break;
+                    case "set-antivirus-mode":
+                        _mode = data.GetProperty("mode").GetInt32();
+                        reply(new { type, res = Res() });
+                        break;
+                    case "get-security-report":
+                        reply(new { type, res = Res(), data = new { applications = _infected, emails = 0, webpages = 0 } });
+                        break;
+                    case "get-about":
+                        var version = typeof(EngineServer).Assembly.GetName().Version.ToString();
+                        reply(new { type, res = Res(), data = new { current = version, cloud = "stand-in " + version, installer = "stand-in " + version } });
+                        break;
+                    case "get-quarantine-files-name":
+                        reply(new { type, res = Res(), data = new { files = _quarantine.ToArray() } });
+                        break;
+                    case "add-quarantine-file-by-name":
+                        var file = new FileInfo(MapPath(Text("filename")));
+                        Quarantine(Text("filename"), "added by the user", file.Exists ? file.Length : 0);
+                        reply(new { type, res = Res() });
+                        break;
+                    case "delete-quarantine-file-by-name":
+                    case "restore-quarantine-file-by-name":
+                        var name = Text("filename");
+                        var removed = _quarantine.RemoveAll(x => Equals(x["source"], name) || Equals(x["quarantine_name"], name));
+                        reply(new { type, res = removed > 0 ? Res() : Res(404, "No such file in quarantine: " + name) });
+                        break;
+                    case "full-scan":
+                    case "quick-scan":
+                        StartScan(session, new[] { Text("path") }, type == "full-scan", type == "quick-scan");
+                        break;
+                    case "custom-scan":
+                        StartScan(session, data.GetProperty("path").EnumerateArray().Select(x => x.GetString()).ToArray(), true, false);
+                        break;
+                    case "stop-scan":
+                        _scan.Cancel();
+                        reply(new { type, res = Res() });
+                        break;
+                    case "get-last-scan-information":
+                        reply(new { type, res = Res(), data = new { time = _lastScanStart, scanned = _scanned, total_infected = _infected } });
+                        break;
+                    case "update-db":
+                        StartUpdate(session);
+                        break;
+                    case "stop-update-db":
+                        _update.Cancel();
+                        reply(new { type, res = Res() });
+                        break;
+                    default:
+                        // ping, perform-upgrade, clear-db-cache: taken, with nothing to answer.
+                        reply(new { type, res = Res() });
+                        break;
+                }
+            }
+        }
+
+        private void Quarantine(string source, string reason, long size)
+        {
+            _quarantine.Add(new Dictionary<string, object>
+            {
+                ["source"] = source,
+                ["quarantine_name"] = "q" + ++_quarantineCount,
+                ["reason"] = reason,
+                ["size"] = size,
+                ["date"] = (long)Now()
+            });
+        }
+
+        /// <summary>
+        /// Maps c:\ onto Root; other paths are taken as they are.
+        /// </summary>
+        private string MapPath(string path)
+        {
+            if (path == null || !path.StartsWith(@"c:\", StringComparison.OrdinalIgnoreCase))
+                return path;
+            return Path.Combine(Root, path.Substring(3).Replace('\\', Path.DirectorySeparatorChar));
+        }
+
+        private void StartScan(Session session, string[] paths, bool recursive, bool quick)
+        {
+            var stop = _scan = new CancellationTokenSource();
+            _lastScanStart = Now();
+            Task.Run(() =>
+            {
+                long scanned = 0, infected = 0, unresolved = 0;
+                var options = new EnumerationOptions { RecurseSubdirectories = recursive, IgnoreInaccessible = true };
+                var files = paths.Select(MapPath).SelectMany(x => Directory.Exists(x) ? Directory.EnumerateFiles(x, "*", options) : new[] { x });
+                foreach (var file in files)
+                {
+                    if (stop.IsCancellationRequested)
+                        break;
+                    var found = false;
+                    try
+                    {
+                        found = File.ReadAllText(file, Encoding.Latin1).Contains(Eicar);
+                        scanned++;
+                    }
+                    catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+                    {
+                        unresolved++;
+                    }
+                    if (found)
+                    {
+                        infected++;
+                        lock (_lock)
+                        {
+                            _infected++;
+                            Quarantine(file, "EICAR test file", new FileInfo(file).Length);
+                        }
+                    }
+                    lock (_lock)
+                        _scanned++;
+                    session.Reply(new { type = "scanning-file-name", data = new { name = file, infected = found, scanned, unresolved, total_infected = infected } });
+                    Thread.Sleep(StepDelay);
+                }
+                session.Reply(new
+                {
+                    type = "scanning-finish", res = Res(),
+                    data = new { time = Now(), path = string.Join(";", paths), is_quick_scan = quick, is_stopped = stop.IsCancellationRequested, scanned, total_infected = infected, unresolved }
+                });
+            });
+        }
+
+        private void StartUpdate(Session session)
+        {
+            var stop = _update = new CancellationTokenSource();
+            _lastUpdateCheck = Now();
+            Task.Run(() =>
+            {
+                session.Reply(new { type = "database-update-start", data = new { time = Now() } });
+                for (var percent = 10; percent <= 100 && !stop.IsCancellationRequested; percent += 10)
+                {
+                    Thread.Sleep(StepDelay);
+                    session.Reply(new { type = "updating-db-progress", data = new { percent } });
+                }
+                var success = !stop.IsCancellationRequested;
+                if (success)
+                    lock (_lock)
+                        _lastUpdate = Now();
+                session.Reply(new { type = "database-update-finish", data = new { was_success = success } });
+            });
+        }
+    }
+}
