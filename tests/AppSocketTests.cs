@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
+using System.Text.Json;
 using DalveTro.Engine;
 using DalveTro.Infrastructure;
 using DalveTro.Models;
 using DalveTro.Models.SocketModels;
 using WebSocketSharp;
-using WebSocketSharp.Server;
 using Xunit;
 using static DalveTro.Tests.Helpers;
 
@@ -102,8 +101,7 @@ namespace DalveTro.Tests
         public void StoredLicenseIsMaskedAndShownByTheLicenseScreen()
         {
             _fixture.Engine.Stop();
-            var scripted = new WebSocketServer(IPAddress.Loopback, EngineServer.Port);
-            scripted.AddWebSocketService<ScriptedEngine>("/");
+            var scripted = new ScriptedEngine();
             scripted.Start();
             try
             {
@@ -136,15 +134,20 @@ namespace DalveTro.Tests
             }
         }
 
-        private class ScriptedEngine : WebSocketBehavior
+        private class ScriptedEngine : EngineServer
         {
-            protected override void OnMessage(MessageEventArgs e)
+            public ScriptedEngine() : base(null) { }
+
+            protected override void Answer(Session session, string type, JsonElement data)
             {
-                if (e.Data.Contains("get-license-information"))
-                    Send("{\"type\":\"get-license-information\",\"res\":{\"code\":0,\"msg\":\"\"},\"data\":{\"first_name\":\"Sara\"," +
-                         "\"last_name\":\"Ahmadi\",\"license\":\"ABCDEFGHIJ\",\"phone_number\":\"0912345689\",\"expire_date\":86400}}");
-                else if (e.Data.Contains("get-initialize-information"))
-                    Send("{\"type\":\"get-initialize-information\",\"data\":{\"IsActive\":false,\"TrialUsed\":true}}");
+                if (type == "get-license-information")
+                    session.Reply(new
+                    {
+                        type, res = Res(),
+                        data = new { first_name = "Sara", last_name = "Ahmadi", license = "ABCDEFGHIJ", phone_number = "0912345689", expire_date = 86400 }
+                    });
+                else if (type == "get-initialize-information")
+                    session.Reply(new { type, data = new { IsActive = false, TrialUsed = true } });
             }
         }
     }

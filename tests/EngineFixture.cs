@@ -42,12 +42,15 @@ namespace DalveTro.Tests
         }
 
         /// <summary>
-        /// A new folder under the temporary folder, deleted by the caller.
+        /// A new folder under the temporary folder with that many clean files, deleted by the
+        /// caller.
         /// </summary>
-        public static string MakeFolder()
+        public static string MakeFolder(int cleanFiles = 0)
         {
             var path = Path.Combine(Path.GetTempPath(), "dalvetro-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(path);
+            for (var i = 0; i < cleanFiles; i++)
+                File.WriteAllText(Path.Combine(path, i + ".txt"), "clean");
             return path;
         }
     }

@@ -38,17 +38,16 @@ namespace DalveTro.Infrastructure
             _appSocket = appSocket;
             DoButton = new DelegateCommand<string>(doButton);
 
-            _appSocket.OnConnect += (sender, args) =>
+            // Asks only once the socket has opened: WebSocketSharp-netstandard stops taking replies
+            // for good if one arrives while its open event is still running.
+            _appSocket.OnConnect += (sender, args) => Application.Current.Dispatcher.BeginInvoke(() =>
             {
                 _appSocket.GetInitializeInformation();
                 _appSocket.GetLicense();
                 _appSocket.GetPrivacy();
-                Application.Current.Dispatcher.BeginInvoke(() =>
-                {
-                    DoToolTip?.Invoke(2, null, null);
-                    ShowContent(typeof(IHomeViewModel));
-                });
-            };
+                DoToolTip?.Invoke(2, null, null);
+                ShowContent(typeof(IHomeViewModel));
+            });
             _appSocket.OnDisconnect += (sender, args) => Application.Current.Dispatcher.BeginInvoke(EngineLost);
             _appSocket.OnScanningFinish += (sender, finishing) => Application.Current.Dispatcher.BeginInvoke(() =>
             {

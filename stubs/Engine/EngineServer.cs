@@ -7,9 +7,8 @@ using System.Net;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
+using System.Net.WebSockets;
 using System.Threading.Tasks;
-using WebSocketSharp;
-using WebSocketSharp.Server;
 
 namespace DalveTro.Engine
 {
@@ -29,7 +28,7 @@ namespace DalveTro.Engine
         public const int LicenseStep1Refused = 901;
         public const string LicenseRefusedMessage = "The licence server refused the request.";
 
-        private readonly WebSocketServer _server;
+        private HttpListener _listener;
         private readonly object _lock = new object();
         private readonly List<Dictionary<string, object>> _quarantine = new List<Dictionary<string, object>>();
         private readonly Dictionary<string, bool> _privacy = new Dictionary<string, bool>
@@ -61,32 +60,114 @@ namespace DalveTro.Engine
         public EngineServer(string root)
         {
             Root = root;
-            _server = new WebSocketServer(IPAddress.Loopback, Port);
-            _server.AddWebSocketService<Session>("/", session => session.Engine = this);
         }
 
-        public void Start() => _server.Start();
+        /// <summary>
+        /// Listens on localhost; a new listener each time, so the port can be handed over and
+        /// back.
+        /// </summary>
+        public void Start()
+        {
+            _listener = new HttpListener();
+            _listener.Prefixes.Add($"http://localhost:{Port}/");
+            _listener.Start();
+            var listener = _listener;
+            Task.Run(async () =>
+            {
+                while (listener.IsListening)
+                {
+                    try
+                    {
+                        _ = Serve(await listener.GetContextAsync());
+                    }
+                    catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
+                    {
+                    }
+                }
+            });
+        }
 
-        public void Stop() => _server.Stop();
+        public void Stop() => _listener.Close();
 
         private static double Now() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
-        private static object Res(int code = 0, string msg = "") => new { code, msg };
+        protected static object Res(int code = 0, string msg = "") => new { code, msg };
 
-        private class Session : WebSocketBehavior
+        /// <summary>
+        /// Scans and updates sleep between steps, so they take a thread of their own rather than
+        /// one of the pool's, which also carries the sockets.
+        /// </summary>
+        private static void Background(Action work) => new Thread(() => work()) { IsBackground = true }.Start();
+
+        /// <summary>
+        /// One client: its requests are answered in the order they come.
+        /// </summary>
+        private async Task Serve(HttpListenerContext context)
         {
-            public EngineServer Engine { get; set; }
-
-            public void Reply(object message) => Send(JsonSerializer.Serialize(message));
-
-            protected override void OnMessage(MessageEventArgs e) => Engine.Answer(this, e.Data);
+            if (!context.Request.IsWebSocketRequest)
+            {
+                context.Response.StatusCode = 400;
+                context.Response.Close();
+                return;
+            }
+            var socket = (await context.AcceptWebSocketAsync(null)).WebSocket;
+            var session = new Session(socket);
+            var buffer = new byte[64 * 1024];
+            var message = new MemoryStream();
+            try
+            {
+                while (socket.State == WebSocketState.Open)
+                {
+                    var result = await socket.ReceiveAsync(buffer, CancellationToken.None);
+                    if (result.MessageType == WebSocketMessageType.Close)
+                    {
+                        await socket.CloseAsync(WebSocketCloseStatus.NormalClosure, null, CancellationToken.None);
+                        break;
+                    }
+                    message.Write(buffer, 0, result.Count);
+                    if (!result.EndOfMessage)
+                        continue;
+                    using (var request = JsonDocument.Parse(message.ToArray()))
+                    {
+                        request.RootElement.TryGetProperty("data", out var data);
+                        Answer(session, request.RootElement.GetProperty("type").GetString(), data);
+                    }
+                    message.SetLength(0);
+                }
+            }
+            catch (WebSocketException)
+            {
+                // The client went away.
+            }
         }
 
-        private void Answer(Session session, string text)
+        public class Session
         {
-            using var request = JsonDocument.Parse(text);
-            var type = request.RootElement.GetProperty("type").GetString();
-            request.RootElement.TryGetProperty("data", out var data);
+            private readonly WebSocket _socket;
+
+            public Session(WebSocket socket) => _socket = socket;
+
+            /// <summary>
+            /// A reply to a client that has gone is dropped.
+            /// </summary>
+            public void Reply(object message)
+            {
+                var bytes = JsonSerializer.SerializeToUtf8Bytes(message);
+                lock (this)
+                {
+                    try
+                    {
+                        _socket.SendAsync(bytes, WebSocketMessageType.Text, true, CancellationToken.None).GetAwaiter().GetResult();
+                    }
+                    catch (Exception e) when (e is WebSocketException || e is ObjectDisposedException || e is InvalidOperationException)
+                    {
+                    }
+                }
+            }
+        }
+
+        protected virtual void Answer(Session session, string type, JsonElement data)
+        {
             string Text(string key) => data.ValueKind == JsonValueKind.Object && data.TryGetProperty(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
             var reply = (Action<object>)session.Reply;
 
@@ -228,7 +309,7 @@ namespace DalveTro.Engine
         {
             var stop = _scan = new CancellationTokenSource();
             _lastScanStart = Now();
-            Task.Run(() =>
+            Background(() =>
             {
                 long scanned = 0, infected = 0, unresolved = 0;
                 var options = new EnumerationOptions { RecurseSubdirectories = recursive, IgnoreInaccessible = true };
@@ -273,7 +354,7 @@ namespace DalveTro.Engine
         {
             var stop = _update = new CancellationTokenSource();
             _lastUpdateCheck = Now();
-            Task.Run(() =>
+            Background(() =>
             {
                 session.Reply(new { type = "database-update-start", data = new { time = Now() } });
                 for (var percent = 10; percent <= 100 && !stop.IsCancellationRequested; percent += 10)
