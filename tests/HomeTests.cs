@@ -16,6 +16,20 @@ namespace DalveTro.Tests
         public HomeTests(EngineFixture fixture) => _fixture = fixture;
 
         [Fact]
+        public void ServerStatusShowsTheSocketErrorAndRetryConnects()
+        {
+            var socket = new AppSocket();
+            var status = new ServerStatusViewModel(socket);
+            socket.GetAbout();
+            Assert.False(string.IsNullOrEmpty(status.Message));
+            Assert.NotEqual(WebSocketSharp.WebSocketState.Open, status.State);
+
+            ((ICommand)status.DoButton).Execute("Retry");
+            Assert.Equal(WebSocketSharp.WebSocketState.Open, status.State);
+            socket.Close();
+        }
+
+        [Fact]
         public void InitializeInformationGivesTheLicenceAlertAndTheLastUpdate()
         {
             var socket = Connect();

@@ -42,16 +42,19 @@ namespace DalveTro.Tests
             File.WriteAllText(Path.Combine(folder, "eicar.com"), EngineServer.Eicar);
             var socket = Connect();
             var report = new SecurityReportViewModel(null, socket);
-            report.OnShow();
-            WaitFor(() => report.Applications > 0 || report.Emails == 0);
-            var before = report.Applications;
+            var replies = 0;
             var finished = false;
+            socket.OnSecurityReport += (sender, result) => replies++;
             socket.OnScanningFinish += (sender, finishing) => finished = true;
+            report.OnShow();
+            WaitFor(() => replies == 1);
+            var before = report.Applications;
 
             socket.CustomScan(new[] { folder });
             WaitFor(() => finished);
             report.OnShow();
-            WaitFor(() => report.Applications == before + 1);
+            WaitFor(() => replies == 2);
+            Assert.Equal(before + 1, report.Applications);
             socket.Close();
             Directory.Delete(folder, true);
         }

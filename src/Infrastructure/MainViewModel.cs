@@ -116,7 +116,7 @@ namespace DalveTro.Infrastructure
                 _lan = value;
 
                 var dictionaries = Application.Current.Resources.MergedDictionaries;
-                var old = dictionaries.FirstOrDefault(x => x.Source?.OriginalString.StartsWith("Languages/") == true);
+                var old = dictionaries.FirstOrDefault(x => x.Source?.OriginalString.Contains("Languages/") == true);
                 dictionaries.Remove(old);
                 dictionaries.Add(new ResourceDictionary { Source = new Uri($"Languages/{Language}.xaml", UriKind.Relative) });
 

@@ -5,6 +5,7 @@
 // memory. It also stands for the licence server, and always refuses.
 using System;
 using System.IO;
+using System.Threading;
 
 namespace DalveTro.Engine
 {
@@ -18,8 +19,14 @@ namespace DalveTro.Engine
         {
             var engine = new EngineServer(args.Length > 0 ? args[0] : Directory.GetCurrentDirectory());
             engine.Start();
-            Console.WriteLine($"Engine stand-in listening on ws://localhost:{EngineServer.Port}, c:\\ is {engine.Root}. Press Enter to stop.");
-            Console.ReadLine();
+            Console.WriteLine($"Engine stand-in listening on ws://localhost:{EngineServer.Port}, c:\\ is {engine.Root}. Ctrl+C stops it.");
+            var stop = new ManualResetEventSlim();
+            Console.CancelKeyPress += (sender, e) =>
+            {
+                e.Cancel = true;
+                stop.Set();
+            };
+            stop.Wait();
             engine.Stop();
         }
     }
