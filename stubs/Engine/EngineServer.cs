@@ -55,7 +55,7 @@ namespace DalveTro.Engine
         /// Pause between two scanned files and between two update steps, so that a stop can come
         /// in between.
         /// </summary>
-        public int StepDelay { get; set; } = 20;
+        private const int StepDelay = 20;
 
         public EngineServer(string root)
         {
@@ -129,8 +129,17 @@ namespace DalveTro.Engine
                         continue;
                     using (var request = JsonDocument.Parse(message.ToArray()))
                     {
+                        var type = request.RootElement.GetProperty("type").GetString();
                         request.RootElement.TryGetProperty("data", out var data);
-                        Answer(session, request.RootElement.GetProperty("type").GetString(), data);
+                        try
+                        {
+                            Answer(session, type, data);
+                        }
+                        catch (Exception e) when (e is not WebSocketException)
+                        {
+                            // A request that the stand-in cannot take, such as one without its data.
+                            session.Reply(new { type, res = Res(500, e.Message) });
+                        }
                     }
                     message.SetLength(0);
                 }
@@ -153,7 +162,7 @@ namespace DalveTro.Engine
             public void Reply(object message)
             {
                 var bytes = JsonSerializer.SerializeToUtf8Bytes(message);
-                lock (this)
+                lock (_socket)
                 {
                     try
                     {
@@ -324,8 +333,9 @@ namespace DalveTro.Engine
                         found = File.ReadAllText(file, Encoding.Latin1).Contains(Eicar);
                         scanned++;
                     }
-                    catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+                    catch (Exception)
                     {
+                        // Unreadable, or not a file at all.
                         unresolved++;
                     }
                     if (found)
