@@ -42,10 +42,13 @@ namespace DalveTro.Infrastructure
             _appSocket.OnInitializeInformation += (sender, detail) => ShowLastUpdate(detail.LastSuccessfulUpdateTime);
         }
 
+        /// <summary>
+        /// Shown as the home screen shows it: Unix seconds, small values taken as unset.
+        /// </summary>
         private void ShowLastUpdate(double time)
         {
-            if (time > 0)
-                LastUpdate = DateTimeOffset.FromUnixTimeSeconds((long)time).LocalDateTime.ToString("yyyy/MM/dd h:mm tt");
+            if (time > 864000)
+                LastUpdate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(time).ToString("yyyy/MM/dd h:mm tt");
         }
 
         public override void OnShow()
