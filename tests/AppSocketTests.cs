@@ -113,7 +113,7 @@ namespace DalveTro.Tests
 
                 Assert.Same(raised.Data, socket.License);
                 Assert.Equal("ABCDE*****", socket.License.License);
-                Assert.Equal("0912******89", socket.License.PhoneNumber);
+                Assert.Equal("0912****89", socket.License.PhoneNumber);
                 Assert.Equal("1970/01/02", socket.License.ExpirationTime);
 
                 var show = new LicenseShowViewModel(null, socket);

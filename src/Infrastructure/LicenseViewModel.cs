@@ -96,14 +96,13 @@ namespace DalveTro.Infrastructure
             get => _trial;
             set
             {
+                // Caption follows the mode each time it is set, even to the value it has.
+                LicenseCaption = (string)(value ? Application.Current.FindResource("LicenseCaptionNoTrial") : Application.Current.FindResource("LicenseCaption"));
                 if (_trial == value)
                     return;
 
                 _trial = value;
                 NotifyPropertyChanged(() => NoTrial);
-                // Caption follows the mode; the setter's early return means the caption is only
-                // set once NoTrial actually changes.
-                LicenseCaption = (string)(value ? Application.Current.FindResource("LicenseCaptionNoTrial") : Application.Current.FindResource("LicenseCaption"));
             }
         }
 

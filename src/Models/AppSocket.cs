@@ -241,9 +241,9 @@ namespace DalveTro.Models
             return license.Substring(0, 5) + (((license.Length - 5) > 0) ? new string('*', (license.Length - 5)) : "");
         }
         /// <summary>
-        /// Keeps the first four characters, adds Length - 4 stars, then appends the last two
-        /// characters again, so the result is two characters longer. "1234567890" becomes
-        /// "1234******90". Null, empty and anything under six characters are returned unchanged.
+        /// Keeps the first four and the last two characters and stars the ones between, so the
+        /// length stays. "1234567890" becomes "1234****90". Null, empty and anything under six
+        /// characters are returned unchanged.
         /// </summary>
         string GetPhoneNumber(string phoneNumber)
         {
@@ -251,7 +251,7 @@ namespace DalveTro.Models
                 return phoneNumber;
             if (phoneNumber.Length < 6)
                 return phoneNumber;
-            return phoneNumber.Substring(0, 4) + (((phoneNumber.Length - 4) > 0) ? new string('*', phoneNumber.Length - 4) : "") + phoneNumber.Substring(phoneNumber.Length - 2, 2);
+            return phoneNumber.Substring(0, 4) + (((phoneNumber.Length - 4) > 0) ? new string('*', phoneNumber.Length - 6) : "") + phoneNumber.Substring(phoneNumber.Length - 2, 2);
         }
         /// <summary>
         /// Returns false when already open, so false alone does not mean disconnected. Connect
