@@ -124,6 +124,7 @@ namespace DalveTro.Tests
                 socket.GetInitializeInformation();
                 WaitFor(() => socket.InitializeInformationDetail != null);
                 choose.OnShow();
+                Assert.True(socket.InitializeInformationDetail.TrialUsed);
                 Assert.False(choose.ShowTrial);
                 socket.Close();
             }
@@ -147,7 +148,8 @@ namespace DalveTro.Tests
                         data = new { first_name = "Sara", last_name = "Ahmadi", license = "ABCDEFGHIJ", phone_number = "0912345689", expire_date = 86400 }
                     });
                 else if (type == "get-initialize-information")
-                    session.Reply(new { type, data = new { IsActive = false, TrialUsed = true } });
+                    // Lower-case keys, as the other replies have, are read as well.
+                    session.Reply(new { type, data = new { isActive = false, trialUsed = true } });
             }
         }
     }

@@ -2,6 +2,7 @@ using System.Linq;
 using DalveTro.Engine;
 using DalveTro.Infrastructure;
 using DalveTro.Models.SocketModels;
+using DalveTro.Mvvm;
 using Xunit;
 using static DalveTro.Tests.Helpers;
 
@@ -39,6 +40,24 @@ namespace DalveTro.Tests
             form.Email = "not an address";
             Assert.Equal("*", form["Email"]);
             Assert.NotEmpty(form.Error);
+        }
+
+        [Fact]
+        public void ChildThatReportsItsOwnErrorMakesTheFormInvalid()
+        {
+            var form = new FormWithChild { Child = new ChildWithOwnError() };
+            Assert.Equal("child", Assert.Single(ValidationHelper.GetErrors(form)).ErrorMessage);
+        }
+
+        public class FormWithChild
+        {
+            public ChildWithOwnError Child { get; set; }
+        }
+
+        public class ChildWithOwnError : System.ComponentModel.IDataErrorInfo
+        {
+            public string Error => "child";
+            public string this[string columnName] => string.Empty;
         }
 
         [Fact]

@@ -141,6 +141,10 @@ namespace DalveTro.Tests
             Assert.True(a.IsChecked);
             Assert.Null(root.IsChecked);
             Directory.Delete(folder, true);
+
+            // A folder that can no longer be read expands to nothing.
+            b.IsExpand = true;
+            Assert.Empty(b.Children);
         }
 
         [Fact]

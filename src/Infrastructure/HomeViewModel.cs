@@ -158,7 +158,7 @@ namespace DalveTro.Infrastructure
                     // previous text stays.
                     try
                     {
-                        var t = dtDateTime.AddSeconds(detail.LastSuccessfulUpdateTime);
+                        var t = dtDateTime.AddSeconds(detail.LastSuccessfulUpdateTime).ToLocalTime();
                         LastUpdate = t.ToString("yyyy/MM/dd h:mm tt ");
                     }
                     catch

@@ -43,12 +43,12 @@ namespace DalveTro.Infrastructure
         }
 
         /// <summary>
-        /// Shown as the home screen shows it: Unix seconds, small values taken as unset.
+        /// Shown as the home screen shows it: Unix seconds, in local time, small values taken as unset.
         /// </summary>
         private void ShowLastUpdate(double time)
         {
             if (time > 864000)
-                LastUpdate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(time).ToString("yyyy/MM/dd h:mm tt");
+                LastUpdate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(time).ToLocalTime().ToString("yyyy/MM/dd h:mm tt");
         }
 
         public override void OnShow()

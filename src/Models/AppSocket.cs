@@ -79,10 +79,9 @@ namespace DalveTro.Models
                 OnDisconnect?.Invoke(this, null);
             };
 
-            // Replies are routed by a substring search over the whole raw payload, and the first
-            // matching branch wins. A marker that appears anywhere in the data, such as inside a
-            // file name, also matches, so keep more specific markers ahead of the ones they
-            // contain.
+            // Replies are routed by a substring search over their "type" alone, and the first
+            // matching branch wins, so keep more specific markers ahead of the ones they contain.
+            // Text that is not a JSON object with a type goes to OnMessage.
             Socket.OnMessage += (sender, e) =>
             {
                 if (e.IsPing == true)
@@ -90,24 +89,26 @@ namespace DalveTro.Models
                     OnPing?.Invoke(this, e.Data);
                     return;
                 }
-            else if (e.Data.Contains("license-step2"))
+                var type = "";
+                try { using var doc = JsonDocument.Parse(e.Data); type = doc.RootElement.GetProperty("type").GetString() ?? ""; } catch { }
+            if (type.Contains("license-step2"))
             {
                 var lic = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
                 OnLicenseStep2?.Invoke(this, lic);
             }
-             else if (e.Data.Contains("set-privacy-item-web-access-status"))
+             else if (type.Contains("set-privacy-item-web-access-status"))
             {
                 var lic = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
                 OnSetPrivacyItemWebAccessStatus?.Invoke(this, lic);
             }
-             else if (e.Data.Contains("set-privacy-item-realtime-status"))
+             else if (type.Contains("set-privacy-item-realtime-status"))
             {
                 var lic = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
                 OnSetPrivacyItemRealtimeStatus?.Invoke(this, lic);
             }
-            else if (e.Data.Contains("get-initialize-information"))
+            else if (type.Contains("get-initialize-information"))
                 {
-                    var info = JsonSerializer.Deserialize<InitializeInformation>(e.Data);
+                    var info = JsonSerializer.Deserialize<InitializeInformation>(e.Data, new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
                     // An initialize reply also counts as liveness: the timestamp is refreshed and
                     // the raw text is raised through OnPing too.
                     LastReciveInitialize = System.DateTime.Now;
@@ -116,7 +117,7 @@ namespace DalveTro.Models
                     OnPing?.Invoke(this, e.Data);
                     return;
                 }
-                else if (e.Data.Contains("get-license-information"))
+                else if (type.Contains("get-license-information"))
                 {
                     var lis = JsonSerializer.Deserialize<ResultLicense>(e.Data, MyJsonUtils.JsonOptions());
                     // Masking happens before storing and before the callback, so License and
@@ -127,19 +128,19 @@ namespace DalveTro.Models
                     OnResultLicense?.Invoke(lis);
                     return;
                 }
-                else if (e.Data.Contains("get-privacy-items-status"))
+                else if (type.Contains("get-privacy-items-status"))
                 {
                     var pri = JsonSerializer.Deserialize<ResultPrivacyStatus>(e.Data, MyJsonUtils.JsonOptions());
                     OnPrivacyStatus?.Invoke(this, pri);
                     return;
                 }
-                else if (e.Data.Contains("get-update-settings"))
+                else if (type.Contains("get-update-settings"))
                 {
                     var pri = JsonSerializer.Deserialize<ResultUpdateSettings>(e.Data, MyJsonUtils.JsonOptions());
                     OnUpdateSettings?.Invoke(this, pri);
                     return;
                 }
-                else if (e.Data.Contains("get-antivirus-mode"))
+                else if (type.Contains("get-antivirus-mode"))
                 {
                     var data = JsonSerializer.Deserialize<ResultGetMode>(e.Data, MyJsonUtils.JsonOptions());
                     // Mode is updated before handlers run, so they read the new value.
@@ -147,63 +148,63 @@ namespace DalveTro.Models
                     OnGetMode?.Invoke(this, data);
                     return;
                 }
-                else if (e.Data.Contains("get-security-report"))
+                else if (type.Contains("get-security-report"))
                 {
                     var _message = JsonSerializer.Deserialize<ResultSecurityReport>(e.Data, MyJsonUtils.JsonOptions());
                     OnSecurityReport?.Invoke(this, _message);
                     return;
                 }
-                else if (e.Data.Contains("get-about"))
+                else if (type.Contains("get-about"))
                 {
                     var _message = JsonSerializer.Deserialize<ResultAbout>(e.Data, MyJsonUtils.JsonOptions());
                     OnAbout?.Invoke(this, _message);
                     return;
                 }
 
-                else if (e.Data.Contains("license-trial"))
+                else if (type.Contains("license-trial"))
                 {
                     var lis = JsonSerializer.Deserialize<ResultLicenseTrial>(e.Data, MyJsonUtils.JsonOptions());
                     OnResultLicenseTrial?.Invoke(lis);
                     return;
                 }
-                else if (e.Data.Contains("license-step1"))
+                else if (type.Contains("license-step1"))
                 {
                     var lis = JsonSerializer.Deserialize<ResultLicenseStep1>(e.Data, MyJsonUtils.JsonOptions());
                     OnResultLicenseStep1?.Invoke(lis);
                     return;
                 }
 
-                else if (e.Data.Contains("quarantine-files-name"))
+                else if (type.Contains("quarantine-files-name"))
                 {
                     var _message = JsonSerializer.Deserialize<ResultQuarantine>(e.Data, MyJsonUtils.JsonOptions());
                     OnResultQuarantine?.Invoke(this, _message);
                     return;
                 }
-                else if (e.Data.Contains("updating-db-progress"))
+                else if (type.Contains("updating-db-progress"))
                 {
                     var _message = JsonSerializer.Deserialize<UpdateProgress>(e.Data, MyJsonUtils.JsonOptions());
                     OnUpdate?.Invoke(this, _message);
                     return;
                 }
-                else if (e.Data.Contains("database-update-start"))
+                else if (type.Contains("database-update-start"))
                 {
                     var _message = JsonSerializer.Deserialize<UpdateDoStart>(e.Data, MyJsonUtils.JsonOptions());
                     OnUpdateStart?.Invoke(this, _message);
                     return;
                 }
-                else if (e.Data.Contains("database-update-finish"))
+                else if (type.Contains("database-update-finish"))
                 {
                     var _message = JsonSerializer.Deserialize<UpdateDoFinish>(e.Data, MyJsonUtils.JsonOptions());
                     OnUpdateFinish?.Invoke(this, _message);
                     return;
                 }
-                else if (e.Data.Contains("scanning-file-name"))
+                else if (type.Contains("scanning-file-name"))
                 {
                     var _message = JsonSerializer.Deserialize<ScanningFileName>(e.Data, MyJsonUtils.JsonOptions());
                     OnScaning?.Invoke(this, _message);
                     return;
                 }
-                else if (e.Data.Contains("scanning-finish"))
+                else if (type.Contains("scanning-finish"))
                 {
                     var _message = JsonSerializer.Deserialize<ScanningFinishing>(e.Data, MyJsonUtils.JsonOptions());
                     OnScanningFinish?.Invoke(this, _message);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 using System.IO;
@@ -38,14 +39,17 @@ namespace DalveTro.Models
                 return _isExpand;
             }
             // Runs on every assignment, true or false. Children are relisted from disk, replacing
-            // earlier nodes and their check states, and the new nodes start unchecked.
-            // GetDirectories can throw for folders the user cannot read.
+            // earlier nodes and their check states, and the new nodes start unchecked. A folder
+            // that cannot be read, or a drive that is not ready, lists no children.
             set
             {
                 _isExpand = value;
                 var dir = new DirectoryInfo(Path);
                 Children.Clear();
-                foreach (var item in dir.GetDirectories("*"))
+                DirectoryInfo[] dirs;
+                try { dirs = dir.GetDirectories("*"); }
+                catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) { dirs = new DirectoryInfo[0]; }
+                foreach (var item in dirs)
                 {
                     var fol = new FolderViewModel(item.Name) { Path = item.FullName };
                     fol.Children.Add(new FolderViewModel("ttt"));

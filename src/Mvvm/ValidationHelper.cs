@@ -10,7 +10,8 @@ namespace DalveTro.Mvvm
     {
         /// <summary>
         /// Returns the instance's own DataAnnotations errors, or if it has none, the errors of the
-        /// first child reached whose IDataErrorInfo.Error is non-empty.
+        /// first child reached whose IDataErrorInfo.Error is non-empty (that Error itself when the
+        /// child's attributes all pass).
         /// </summary>
         public static IList<ValidationResult> GetErrors(object instance)
         {
@@ -31,7 +32,7 @@ namespace DalveTro.Mvvm
             // get all public properties which are classes
             var childProperties = instanceType.GetProperties().Where(
                         x => x.PropertyType.FullName != null &&
-                            (x.GetType().IsClass && !x.PropertyType.FullName.StartsWith("System."))).ToList();
+                            (x.PropertyType.IsClass && !x.PropertyType.FullName.StartsWith("System."))).ToList();
 
             // look for child objects in those properties
             foreach (var propertyInfo in childProperties)
@@ -43,7 +44,9 @@ namespace DalveTro.Mvvm
                 if (childValue != null && !string.IsNullOrEmpty(childValue.Error))
                 {
                     // Recursion stops at the first failing child; later children are not checked.
-                    return GetErrors(childValue);
+                    // A child whose error has no failing attribute reports that error itself.
+                    var childResults = GetErrors(childValue);
+                    return childResults.Any() ? childResults : new List<ValidationResult> { new ValidationResult(childValue.Error) };
                 }
             }
 
