@@ -8,16 +8,16 @@ namespace DalveTro.Infrastructure
     [ContextDefine(typeof(DalveTro.Models.IAboutControl))]
     public class AboutViewModel : BaseViewModel2, IAboutViewModel
     {
-        private readonly IMainViewModel _mainViewModal;
+        private readonly IMainViewModel _mainViewModel;
         private readonly IAppSocket _appSocket;
         private string _current;
         private string _cloud;
         private string _installer;
         public ICommand DoButton { get; set; }
-        public AboutViewModel(IMainViewModel mainViewModal,
+        public AboutViewModel(IMainViewModel mainViewModel,
             IAppSocket appSocket)
         {
-            _mainViewModal = mainViewModal;
+            _mainViewModel = mainViewModel;
             _appSocket = appSocket;
             // Subscribed before the first request so that reply is handled. Assumes report.Data is
             // not null.

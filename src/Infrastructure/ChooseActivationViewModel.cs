@@ -10,14 +10,14 @@ namespace DalveTro.Infrastructure
     public class ChooseActivationViewModel : BaseViewModel2, IChooseActivationViewModel
     {
         private readonly IAppSocket _appSocket;
-        private readonly IMainViewModel _mainViewModal;
+        private readonly IMainViewModel _mainViewModel;
         private bool _showTrial;
 
         public ICommand DoButton { get; set; }
 
-        public ChooseActivationViewModel(IMainViewModel mainViewModal, IAppSocket appSocket)
+        public ChooseActivationViewModel(IMainViewModel mainViewModel, IAppSocket appSocket)
         {
-            _mainViewModal = mainViewModal;
+            _mainViewModel = mainViewModel;
             _appSocket = appSocket;
 
             // Keeps the trial option in step with later server updates; OnShow covers detail that
@@ -42,7 +42,7 @@ namespace DalveTro.Infrastructure
         {
             if (data == "UseLicense")
             {
-                _mainViewModal.ShowContent(typeof(ILicenseEnterViewModel));
+                _mainViewModel.ShowContent(typeof(ILicenseEnterViewModel));
                 return;
             }
 
@@ -63,7 +63,7 @@ namespace DalveTro.Infrastructure
 
             if (data == "Trial")
             {
-                var (control, _) = _mainViewModal.ShowContent(typeof(ILicenseViewModel));
+                var (control, _) = _mainViewModel.ShowContent(typeof(ILicenseViewModel));
                 // If the shown content is not a licence screen the trial flag is left as is.
                 if (!(control is ILicenseViewModel license))
                 {
@@ -78,7 +78,7 @@ namespace DalveTro.Infrastructure
                 // stays here.
                 if (_appSocket.InitializeInformationDetail?.IsActive == true)
                 {
-                    _mainViewModal.ShowContent(typeof(IOptionsViewModel));
+                    _mainViewModel.ShowContent(typeof(IOptionsViewModel));
                 }
             }
         }

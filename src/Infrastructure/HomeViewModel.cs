@@ -15,7 +15,7 @@ namespace DalveTro.Infrastructure
     public class HomeViewModel : BaseViewModel2, IHomeViewModel
     {
         private ObservableCollection<MessageServer> _messages;
-        private readonly IMainViewModel _mainViewModal;
+        private readonly IMainViewModel _mainViewModel;
         private readonly IAppSocket _appSocket;
         private string _lastUpdate;
         private string _remining;
@@ -36,9 +36,9 @@ namespace DalveTro.Infrastructure
         public ICommand MessageExpand { get; set; }
 
 
-        public HomeViewModel(IMainViewModel mainViewModal, IAppSocket appSocket)
+        public HomeViewModel(IMainViewModel mainViewModel, IAppSocket appSocket)
         {
-            _mainViewModal = mainViewModal;
+            _mainViewModel = mainViewModel;
             _appSocket = appSocket;
             DoButton = new DelegateCommand<string>(doButton);
             MessageChoice = new DelegateCommand<MessageServer>(DoMessageChoice);
@@ -212,15 +212,15 @@ namespace DalveTro.Infrastructure
         private void DoMessageChoice(MessageServer data)
         {
             if (data.MessageType == MessageType.NoActive)
-                _mainViewModal.ShowContent(typeof(IChooseActivationViewModel));
+                _mainViewModel.ShowContent(typeof(IChooseActivationViewModel));
             else if (data.MessageType == MessageType.RealTimeProtection)
-                _mainViewModal.ShowContent(typeof(IPrivacyViewModel));
+                _mainViewModel.ShowContent(typeof(IPrivacyViewModel));
             else if (data.MessageType == MessageType.ScanNoComileted)
-                _mainViewModal.ShowContent(typeof(IScanViewModel));
+                _mainViewModel.ShowContent(typeof(IScanViewModel));
             else if (data.MessageType == MessageType.NoUpdate)
             {
                 // Opens the update screen and starts an update check.
-                _mainViewModal.ShowContent(typeof(IUpdateViewModel));
+                _mainViewModel.ShowContent(typeof(IUpdateViewModel));
                 _appSocket.GetUpdate();
             }
         }
@@ -264,15 +264,15 @@ namespace DalveTro.Infrastructure
         {
             if (data == "Scan")
             {
-                _mainViewModal.ShowContent(typeof(IScanViewModel));
+                _mainViewModel.ShowContent(typeof(IScanViewModel));
             }
             else if (data == "Privacy")
             {
-                _mainViewModal.ShowContent(typeof(IPrivacyViewModel));
+                _mainViewModel.ShowContent(typeof(IPrivacyViewModel));
             }
             else if (data == "Tools")
             {
-                _mainViewModal.ShowContent(typeof(IToolsViewModel));
+                _mainViewModel.ShowContent(typeof(IToolsViewModel));
             }
         }
     }

@@ -10,20 +10,20 @@ namespace DalveTro.Infrastructure
     [ContextDefine(typeof(ILanguageControl))]
     public class LanguageViewModel : BaseViewModel2, ILanguageViewModel
     {
-        private readonly IMainViewModel _mainViewModal;
+        private readonly IMainViewModel _mainViewModel;
 
         public ICommand DoButton { get; set; }
 
-        public LanguageViewModel(IMainViewModel mainViewModal)
+        public LanguageViewModel(IMainViewModel mainViewModel)
         {
             DoButton = new DelegateCommand<string>(doButton);
-            _mainViewModal = mainViewModal;
+            _mainViewModel = mainViewModel;
         }
 
         public int Lan
         {
-            get => _mainViewModal.Lan;
-            set => _mainViewModal.Lan = value;
+            get => _mainViewModel.Lan;
+            set => _mainViewModel.Lan = value;
         }
 
         /// <summary>
@@ -33,11 +33,11 @@ namespace DalveTro.Infrastructure
         {
             if (value == "0")
             {
-                _mainViewModal.Lan = 0;
+                _mainViewModel.Lan = 0;
             }
             else if (value == "1")
             {
-                _mainViewModal.Lan = 1;
+                _mainViewModel.Lan = 1;
             }
         }
     }

@@ -18,12 +18,12 @@ namespace DalveTro.Infrastructure
     public class LicenseEnterViewModel : BaseViewModel2, ILicenseEnterViewModel
     {
        
-        private readonly IMainViewModel _mainViewModal;
+        private readonly IMainViewModel _mainViewModel;
         private readonly IAppSocket _appSocket;
 
-        public LicenseEnterViewModel(IMainViewModel mainViewModal, IAppSocket appSocket)
+        public LicenseEnterViewModel(IMainViewModel mainViewModel, IAppSocket appSocket)
         {
-            _mainViewModal = mainViewModal;
+            _mainViewModel = mainViewModel;
             _appSocket = appSocket;
             DoButton = new DelegateCommand<string>(doButton, null);
             HyperLinkClick = new DelegateCommand<string>(DoHyperLinkClick, null);
@@ -72,7 +72,7 @@ namespace DalveTro.Infrastructure
                         // through the dispatcher.
                         Application.Current.Dispatcher.Invoke(() =>
                         {
-                            var (view, _) = _mainViewModal.ShowContent(typeof(ILicenseViewModel));
+                            var (view, _) = _mainViewModel.ShowContent(typeof(ILicenseViewModel));
                             if (!(view is ILicenseViewModel viewModel))
                                 return;
                             // Opens the owner-details screen in non-trial mode and carries the
@@ -88,7 +88,7 @@ namespace DalveTro.Infrastructure
                         _appSocket.GetLicense();
                         // Invoke blocks until the home screen is shown, so the second GetLicense
                         // call runs after the switch.
-                        Application.Current.Dispatcher.Invoke(() => { _mainViewModal.ShowContent(typeof(IHomeViewModel)); });
+                        Application.Current.Dispatcher.Invoke(() => { _mainViewModel.ShowContent(typeof(IHomeViewModel)); });
 
                         _appSocket.GetLicense();
 
@@ -125,16 +125,16 @@ namespace DalveTro.Infrastructure
             switch (data)
             {
                 case "Back":
-                    _mainViewModal.ShowContent(typeof(IChooseActivationViewModel));
+                    _mainViewModel.ShowContent(typeof(IChooseActivationViewModel));
 
                     break;
                 case "Close":
                     // With no initialization detail yet, the null check falls back to the
                     // activation choice screen.
                     if (_appSocket.InitializeInformationDetail?.IsActive ?? false)
-                        _mainViewModal.ShowContent(typeof(IOptionsViewModel));
+                        _mainViewModel.ShowContent(typeof(IOptionsViewModel));
                     else
-                        _mainViewModal.ShowContent(typeof(IChooseActivationViewModel));
+                        _mainViewModel.ShowContent(typeof(IChooseActivationViewModel));
                     break;
                 case "Activate":
                     // Only sends the request; the outcome comes back through OnResultLicenseStep1.
@@ -143,7 +143,7 @@ namespace DalveTro.Infrastructure
             }
         }
 
-        public string LanSystem => _mainViewModal.Language;
+        public string LanSystem => _mainViewModel.Language;
 
         private string _code;
         public string Code

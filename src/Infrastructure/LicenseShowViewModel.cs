@@ -11,13 +11,13 @@ namespace DalveTro.Infrastructure
     [ContextDefine(typeof(ILicenseShowControl))]
     public class LicenseShowViewModel : BaseViewModel2, ILicenseShowViewModel
     {
-        private readonly IMainViewModel _mainViewModal;
+        private readonly IMainViewModel _mainViewModel;
         private readonly IAppSocket _appSocket;
         private DataLicenseRes _viewClass;
 
-        public LicenseShowViewModel(IMainViewModel mainViewModal, IAppSocket appSocket)
+        public LicenseShowViewModel(IMainViewModel mainViewModel, IAppSocket appSocket)
         {
-            _mainViewModal = mainViewModal;
+            _mainViewModel = mainViewModel;
             _appSocket = appSocket;
 
             DoButton = new DelegateCommand<string>(doButton, null);
@@ -44,10 +44,10 @@ namespace DalveTro.Infrastructure
             switch (data)
             {
                 case "ChangeLicense":
-                    _mainViewModal.ShowContent(typeof(IChooseActivationViewModel));
+                    _mainViewModel.ShowContent(typeof(IChooseActivationViewModel));
                     break;
                 case "Close":
-                    _mainViewModal.ShowContent(typeof(IOptionsViewModel));
+                    _mainViewModel.ShowContent(typeof(IOptionsViewModel));
                     break;
             }
         }

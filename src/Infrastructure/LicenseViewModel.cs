@@ -25,7 +25,7 @@ namespace DalveTro.Infrastructure
     {
         private readonly IAppSocket _appSocket;
         private DataLicense _viewClass;
-        private readonly IMainViewModel _mainViewModal;
+        private readonly IMainViewModel _mainViewModel;
         public ICommand DoButton { get; set; }
 
         private ObservableCollection<City> _city;
@@ -62,10 +62,10 @@ namespace DalveTro.Infrastructure
         /// </summary>
         private bool _trial = true;
 
-        public LicenseViewModel(IAppSocket appSocket, IMainViewModel mainViewModal)
+        public LicenseViewModel(IAppSocket appSocket, IMainViewModel mainViewModel)
         {
             _appSocket = appSocket;
-            _mainViewModal = mainViewModal;
+            _mainViewModel = mainViewModel;
 
             ViewClass = new DataLicense();
             DoButton = new DelegateCommand<string>(doButton, null);
@@ -203,7 +203,7 @@ namespace DalveTro.Infrastructure
             DoProgress = false;
             if (e.Result.Code == 0)
             {
-                Application.Current.Dispatcher.BeginInvoke(() => { _mainViewModal.ShowContent(typeof(IHomeViewModel)); });
+                Application.Current.Dispatcher.BeginInvoke(() => { _mainViewModel.ShowContent(typeof(IHomeViewModel)); });
                 return;
             }
             else if (e.Result.Code == 1013 || e.Result.Code == 903)
@@ -294,7 +294,7 @@ namespace DalveTro.Infrastructure
             else if (data == "back")
             {
               
-                    Application.Current.Dispatcher.BeginInvoke(() => { _mainViewModal.ShowContent(typeof(IChooseActivationViewModel)); });
+                    Application.Current.Dispatcher.BeginInvoke(() => { _mainViewModel.ShowContent(typeof(IChooseActivationViewModel)); });
                
             }
          

@@ -10,11 +10,11 @@ namespace DalveTro.Infrastructure
     [ContextDefine(typeof(ILogFileControl))]
     public class LogFileViewModel : BaseViewModel2, ILogFileViewModel
     {
-        private readonly IMainViewModel _mainViewModal;
+        private readonly IMainViewModel _mainViewModel;
 
-        public LogFileViewModel(IMainViewModel mainViewModal)
+        public LogFileViewModel(IMainViewModel mainViewModel)
         {
-            _mainViewModal = mainViewModal;
+            _mainViewModel = mainViewModel;
 
             DoButton = new DelegateCommand<string>(doButton, null);
         }
@@ -29,7 +29,7 @@ namespace DalveTro.Infrastructure
             switch (data)
             {
                 case "Close":
-                    _mainViewModal.ShowContent(typeof(IToolsViewModel));
+                    _mainViewModel.ShowContent(typeof(IToolsViewModel));
                     break;
             }
         }
