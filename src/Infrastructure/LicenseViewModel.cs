@@ -108,7 +108,7 @@ namespace DalveTro.Infrastructure
 
         public DataLicense ViewClass
         {
-            get => _viewClass??_viewClass;
+            get => _viewClass;
             set
             {
                 if (Equals(_viewClass, value))

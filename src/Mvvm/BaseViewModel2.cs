@@ -13,7 +13,7 @@ namespace DalveTro.Mvvm
         /// </summary>
         public virtual object Content
         {
-            get => _content ?? _content;
+            get => _content;
             set
             {
                 // Equality uses object.Equals, so a different instance that compares equal does

@@ -16,7 +16,7 @@ namespace DalveTro.Models.SocketModels
         [JsonIgnore]
         public string ExpirationTime
         {
-            get => _expirationTime ?? _expirationTime;
+            get => _expirationTime;
             set
             {
                 if (Equals(_expirationTime, value))
@@ -35,7 +35,7 @@ namespace DalveTro.Models.SocketModels
         /// </summary>
         public string License
         {
-            get => _license ?? _license;
+            get => _license;
             set
             {
                 if (Equals(_license, value))
@@ -49,7 +49,7 @@ namespace DalveTro.Models.SocketModels
         [JsonIgnore]
         public string Note
         {
-            get => _note ?? _note;
+            get => _note;
             set
             {
                 if (Equals(_note, value))

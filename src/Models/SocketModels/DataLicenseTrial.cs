@@ -30,7 +30,7 @@ namespace DalveTro.Models.SocketModels
         [JsonPropertyName("first_name")]
         public string FirstName
         {
-            get => _firstName ?? _firstName;
+            get => _firstName;
             set
             {
                 // An unchanged value raises no notification, so bindings are not re-triggered.
@@ -46,7 +46,7 @@ namespace DalveTro.Models.SocketModels
         [JsonPropertyName("last_name")]
         public string LastName
         {
-            get => _lastName ?? _lastName;
+            get => _lastName;
             set
             {
                 if (Equals(_lastName, value))
@@ -61,7 +61,7 @@ namespace DalveTro.Models.SocketModels
         [JsonPropertyName("country")]
         public string Country
         {
-            get => _country ?? _country;
+            get => _country;
             set
             {
                 if (Equals(_country, value))
@@ -76,7 +76,7 @@ namespace DalveTro.Models.SocketModels
         [JsonPropertyName("company_name")]
         public string CompanyName
         {
-            get => _companyName ?? _companyName;
+            get => _companyName;
             set
             {
                 if (Equals(_companyName, value))
@@ -95,7 +95,7 @@ namespace DalveTro.Models.SocketModels
         [EmailAddress(ErrorMessage = "*")]
         public string ConfirmEmail
         {
-            get => _confirmEmail ?? _confirmEmail;
+            get => _confirmEmail;
             set
             {
                 if (Equals(_confirmEmail, value))
@@ -113,7 +113,7 @@ namespace DalveTro.Models.SocketModels
         [EmailAddress(ErrorMessage = "*")]
         public string Email
         {
-            get => _email ?? _email;
+            get => _email;
             set
             {
                 if (Equals(_email, value))
@@ -127,7 +127,7 @@ namespace DalveTro.Models.SocketModels
         [JsonPropertyName("phone_number")]
         public string PhoneNumber
         {
-            get => _phoneNumber ?? _phoneNumber;
+            get => _phoneNumber;
             set
             {
                 if (Equals(_phoneNumber, value))
@@ -142,7 +142,7 @@ namespace DalveTro.Models.SocketModels
         [JsonPropertyName("city")]
         public string City
         {
-            get => _city ?? _city;
+            get => _city;
             set
             {
                 if (Equals(_city, value))
