@@ -33,9 +33,9 @@ namespace DalveTro.Models
         
         #endregion
 
-        #region propertis
+        #region properties
         public int Mode { get; set; }
-        WebSocketSharp.WebSocket Socket { get; }
+        WebSocket Socket { get; }
         /// <summary>
         /// Replaced by each get-initialize-information reply; null until the first one arrives.
         /// </summary>
@@ -52,7 +52,7 @@ namespace DalveTro.Models
         /// Starts at construction time, so it looks fresh before any initialize reply has arrived.
         /// </summary>
         public DateTime LastReciveInitialize { get; private set; } = DateTime.Now;
-        public WebSocketSharp.WebSocketState State
+        public WebSocketState State
         {
             get
             {
@@ -66,12 +66,12 @@ namespace DalveTro.Models
         {
             // EmitOnPing makes incoming pings arrive through OnMessage with IsPing set, and the
             // handler below forwards them to OnPing.
-            Socket = new WebSocketSharp.WebSocket("ws://localhost:5113")
+            Socket = new WebSocket("ws://localhost:5113")
             {
                 EmitOnPing = true,
                 Log = { Level = LogLevel.Debug }
             };
-            Socket.OnOpen += (object sender, System.EventArgs args) => {
+            Socket.OnOpen += (object sender, EventArgs args) => {
                 OnConnect?.Invoke(this, null);
             };
             Socket.OnClose += (object sender,CloseEventArgs args) =>
@@ -84,34 +84,34 @@ namespace DalveTro.Models
             // Text that is not a JSON object with a type goes to OnMessage.
             Socket.OnMessage += (sender, e) =>
             {
-                if (e.IsPing == true)
+                if (e.IsPing)
                 {
                     OnPing?.Invoke(this, e.Data);
                     return;
                 }
                 var type = "";
                 try { using var doc = JsonDocument.Parse(e.Data); type = doc.RootElement.GetProperty("type").GetString() ?? ""; } catch { }
-            if (type.Contains("license-step2"))
-            {
-                var lic = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
-                OnLicenseStep2?.Invoke(this, lic);
-            }
-             else if (type.Contains("set-privacy-item-web-access-status"))
-            {
-                var lic = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
-                OnSetPrivacyItemWebAccessStatus?.Invoke(this, lic);
-            }
-             else if (type.Contains("set-privacy-item-realtime-status"))
-            {
-                var lic = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
-                OnSetPrivacyItemRealtimeStatus?.Invoke(this, lic);
-            }
-            else if (type.Contains("get-initialize-information"))
+                if (type.Contains("license-step2"))
+                {
+                    var result = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
+                    OnLicenseStep2?.Invoke(this, result);
+                }
+                else if (type.Contains("set-privacy-item-web-access-status"))
+                {
+                    var result = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
+                    OnSetPrivacyItemWebAccessStatus?.Invoke(this, result);
+                }
+                else if (type.Contains("set-privacy-item-realtime-status"))
+                {
+                    var result = JsonSerializer.Deserialize<ResultPacket>(e.Data, MyJsonUtils.JsonOptions());
+                    OnSetPrivacyItemRealtimeStatus?.Invoke(this, result);
+                }
+                else if (type.Contains("get-initialize-information"))
                 {
                     var info = JsonSerializer.Deserialize<InitializeInformation>(e.Data, new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
                     // An initialize reply also counts as liveness: the timestamp is refreshed and
                     // the raw text is raised through OnPing too.
-                    LastReciveInitialize = System.DateTime.Now;
+                    LastReciveInitialize = DateTime.Now;
                     InitializeInformationDetail = info.Data;
                     OnInitializeInformation?.Invoke(this, info.Data);
                     OnPing?.Invoke(this, e.Data);
@@ -119,25 +119,25 @@ namespace DalveTro.Models
                 }
                 else if (type.Contains("get-license-information"))
                 {
-                    var lis = JsonSerializer.Deserialize<ResultLicense>(e.Data, MyJsonUtils.JsonOptions());
+                    var license = JsonSerializer.Deserialize<ResultLicense>(e.Data, MyJsonUtils.JsonOptions());
                     // Masking happens before storing and before the callback, so License and
                     // handlers only ever see the masked forms.
-                    lis.Data.License = GetCodeLicense(lis.Data.License);
-                    lis.Data.PhoneNumber = GetPhoneNumber(lis.Data.PhoneNumber);
-                    License = lis.Data;
-                    OnResultLicense?.Invoke(lis);
+                    license.Data.License = GetCodeLicense(license.Data.License);
+                    license.Data.PhoneNumber = GetPhoneNumber(license.Data.PhoneNumber);
+                    License = license.Data;
+                    OnResultLicense?.Invoke(license);
                     return;
                 }
                 else if (type.Contains("get-privacy-items-status"))
                 {
-                    var pri = JsonSerializer.Deserialize<ResultPrivacyStatus>(e.Data, MyJsonUtils.JsonOptions());
-                    OnPrivacyStatus?.Invoke(this, pri);
+                    var privacy = JsonSerializer.Deserialize<ResultPrivacyStatus>(e.Data, MyJsonUtils.JsonOptions());
+                    OnPrivacyStatus?.Invoke(this, privacy);
                     return;
                 }
                 else if (type.Contains("get-update-settings"))
                 {
-                    var pri = JsonSerializer.Deserialize<ResultUpdateSettings>(e.Data, MyJsonUtils.JsonOptions());
-                    OnUpdateSettings?.Invoke(this, pri);
+                    var settings = JsonSerializer.Deserialize<ResultUpdateSettings>(e.Data, MyJsonUtils.JsonOptions());
+                    OnUpdateSettings?.Invoke(this, settings);
                     return;
                 }
                 else if (type.Contains("get-antivirus-mode"))
@@ -150,64 +150,64 @@ namespace DalveTro.Models
                 }
                 else if (type.Contains("get-security-report"))
                 {
-                    var _message = JsonSerializer.Deserialize<ResultSecurityReport>(e.Data, MyJsonUtils.JsonOptions());
-                    OnSecurityReport?.Invoke(this, _message);
+                    var message = JsonSerializer.Deserialize<ResultSecurityReport>(e.Data, MyJsonUtils.JsonOptions());
+                    OnSecurityReport?.Invoke(this, message);
                     return;
                 }
                 else if (type.Contains("get-about"))
                 {
-                    var _message = JsonSerializer.Deserialize<ResultAbout>(e.Data, MyJsonUtils.JsonOptions());
-                    OnAbout?.Invoke(this, _message);
+                    var message = JsonSerializer.Deserialize<ResultAbout>(e.Data, MyJsonUtils.JsonOptions());
+                    OnAbout?.Invoke(this, message);
                     return;
                 }
 
                 else if (type.Contains("license-trial"))
                 {
-                    var lis = JsonSerializer.Deserialize<ResultLicenseTrial>(e.Data, MyJsonUtils.JsonOptions());
-                    OnResultLicenseTrial?.Invoke(lis);
+                    var trial = JsonSerializer.Deserialize<ResultLicenseTrial>(e.Data, MyJsonUtils.JsonOptions());
+                    OnResultLicenseTrial?.Invoke(trial);
                     return;
                 }
                 else if (type.Contains("license-step1"))
                 {
-                    var lis = JsonSerializer.Deserialize<ResultLicenseStep1>(e.Data, MyJsonUtils.JsonOptions());
-                    OnResultLicenseStep1?.Invoke(lis);
+                    var step1 = JsonSerializer.Deserialize<ResultLicenseStep1>(e.Data, MyJsonUtils.JsonOptions());
+                    OnResultLicenseStep1?.Invoke(step1);
                     return;
                 }
 
                 else if (type.Contains("quarantine-files-name"))
                 {
-                    var _message = JsonSerializer.Deserialize<ResultQuarantine>(e.Data, MyJsonUtils.JsonOptions());
-                    OnResultQuarantine?.Invoke(this, _message);
+                    var message = JsonSerializer.Deserialize<ResultQuarantine>(e.Data, MyJsonUtils.JsonOptions());
+                    OnResultQuarantine?.Invoke(this, message);
                     return;
                 }
                 else if (type.Contains("updating-db-progress"))
                 {
-                    var _message = JsonSerializer.Deserialize<UpdateProgress>(e.Data, MyJsonUtils.JsonOptions());
-                    OnUpdate?.Invoke(this, _message);
+                    var message = JsonSerializer.Deserialize<UpdateProgress>(e.Data, MyJsonUtils.JsonOptions());
+                    OnUpdate?.Invoke(this, message);
                     return;
                 }
                 else if (type.Contains("database-update-start"))
                 {
-                    var _message = JsonSerializer.Deserialize<UpdateDoStart>(e.Data, MyJsonUtils.JsonOptions());
-                    OnUpdateStart?.Invoke(this, _message);
+                    var message = JsonSerializer.Deserialize<UpdateDoStart>(e.Data, MyJsonUtils.JsonOptions());
+                    OnUpdateStart?.Invoke(this, message);
                     return;
                 }
                 else if (type.Contains("database-update-finish"))
                 {
-                    var _message = JsonSerializer.Deserialize<UpdateDoFinish>(e.Data, MyJsonUtils.JsonOptions());
-                    OnUpdateFinish?.Invoke(this, _message);
+                    var message = JsonSerializer.Deserialize<UpdateDoFinish>(e.Data, MyJsonUtils.JsonOptions());
+                    OnUpdateFinish?.Invoke(this, message);
                     return;
                 }
                 else if (type.Contains("scanning-file-name"))
                 {
-                    var _message = JsonSerializer.Deserialize<ScanningFileName>(e.Data, MyJsonUtils.JsonOptions());
-                    OnScaning?.Invoke(this, _message);
+                    var message = JsonSerializer.Deserialize<ScanningFileName>(e.Data, MyJsonUtils.JsonOptions());
+                    OnScaning?.Invoke(this, message);
                     return;
                 }
                 else if (type.Contains("scanning-finish"))
                 {
-                    var _message = JsonSerializer.Deserialize<ScanningFinishing>(e.Data, MyJsonUtils.JsonOptions());
-                    OnScanningFinish?.Invoke(this, _message);
+                    var message = JsonSerializer.Deserialize<ScanningFinishing>(e.Data, MyJsonUtils.JsonOptions());
+                    OnScanningFinish?.Invoke(this, message);
                     return;
                 }
                 // Reached by every payload that no branch matched, and after the three
@@ -219,10 +219,6 @@ namespace DalveTro.Models
                 // Socket errors share OnMessage with unmatched payloads; handlers receive only the
                 // error text.
                 OnMessage?.Invoke(this, e.Message);
-            };
-            Socket.OnClose += (sender, e) =>
-            {
-                
             };
         }
         #endregion
@@ -239,7 +235,7 @@ namespace DalveTro.Models
             }
             if (license.Length < 6)
                 return license;
-            return license.Substring(0, 5) + (((license.Length - 5) > 0) ? new string('*', (license.Length - 5)) : "");
+            return license.Substring(0, 5) + new string('*', license.Length - 5);
         }
         /// <summary>
         /// Keeps the first four and the last two characters and stars the ones between, so the
@@ -252,7 +248,7 @@ namespace DalveTro.Models
                 return phoneNumber;
             if (phoneNumber.Length < 6)
                 return phoneNumber;
-            return phoneNumber.Substring(0, 4) + (((phoneNumber.Length - 4) > 0) ? new string('*', phoneNumber.Length - 6) : "") + phoneNumber.Substring(phoneNumber.Length - 2, 2);
+            return phoneNumber.Substring(0, 4) + new string('*', phoneNumber.Length - 6) + phoneNumber.Substring(phoneNumber.Length - 2, 2);
         }
         /// <summary>
         /// Returns false when already open, so false alone does not mean disconnected. Connect
@@ -260,7 +256,7 @@ namespace DalveTro.Models
         /// </summary>
         public bool Connect()
         {
-            if (Socket.ReadyState == WebSocketSharp.WebSocketState.Open)
+            if (Socket.ReadyState == WebSocketState.Open)
                 return false;
             try
             {
@@ -270,7 +266,7 @@ namespace DalveTro.Models
             {
 
             }
-            return Socket.ReadyState == WebSocketSharp.WebSocketState.Open;
+            return Socket.ReadyState == WebSocketState.Open;
         }
         /// <summary>
         /// True only if the socket reports Closed once Close returns.
@@ -278,7 +274,7 @@ namespace DalveTro.Models
         public bool Close()
         {
             Socket.Close();
-            return Socket.ReadyState == WebSocketSharp.WebSocketState.Closed;
+            return Socket.ReadyState == WebSocketState.Closed;
         }
 
         /// <summary>
@@ -303,43 +299,40 @@ namespace DalveTro.Models
             }
             return true;
         }
-        #region isi a volan
+        #region requests
 
         public bool GetQuarantine()
         {
-            var str = new SocketModels.GetQuarantine();
-            return Send(str);
+            return Send(new SocketModels.GetQuarantine());
         }
         public bool GetSecurityReport()
         {
-            var sr = new SocketModels.GetSecurityReport();
-            return Send(sr);
+            return Send(new SocketModels.GetSecurityReport());
         }
         public bool GetAbout()
         {
-            var sr = new SocketModels.GetAbout();
-            return Send(sr);
+            return Send(new SocketModels.GetAbout());
         }
         public bool AddQuarantineFileByName(string file)
         {
-            var sr = new SocketModels.QuarantineFileByName();
-            sr.Type = "add-quarantine-file-by-name";
-            sr.Data.Filename = file;
-            return Send(sr);
+            var packet = new SocketModels.QuarantineFileByName();
+            packet.Type = "add-quarantine-file-by-name";
+            packet.Data.Filename = file;
+            return Send(packet);
         }
         public bool DeleteQuarantineFileByName(string file )
         {
-            var sr = new SocketModels.QuarantineFileByName();
-            sr.Type = "delete-quarantine-file-by-name";
-            sr.Data.Filename = file;
-            return Send(sr);
+            var packet = new SocketModels.QuarantineFileByName();
+            packet.Type = "delete-quarantine-file-by-name";
+            packet.Data.Filename = file;
+            return Send(packet);
         }
         public bool RestoreQuarantineFileByName(string file)
         {
-            var sr = new SocketModels.QuarantineFileByName();
-            sr.Type = "restore-quarantine-file-by-name";
-            sr.Data.Filename = file;
-            return Send(sr);
+            var packet = new SocketModels.QuarantineFileByName();
+            packet.Type = "restore-quarantine-file-by-name";
+            packet.Data.Filename = file;
+            return Send(packet);
         }
         public void Ping()
         {
@@ -366,7 +359,7 @@ namespace DalveTro.Models
         {
             return Send("{\"type\":\"get-antivirus-mode\",\"data\":{}}");
         }
-        public bool SetPrivacyRealtime(bool state) //set-privacy-item-realtime-status
+        public bool SetPrivacyRealtime(bool state)
         {
             return SetPrivacy("set-privacy-item-realtime-status", state);
         }
@@ -375,13 +368,11 @@ namespace DalveTro.Models
         /// </summary>
         public bool SetUpdateSettingsIntervalTime(int interval)
         {
-            //set-update-interval 
-            return Send("{\"type\":\"set-update-interval\" ,\"data\":{\"interval\": " + interval.ToString() + "}}");
+            return Send("{\"type\":\"set-update-interval\" ,\"data\":{\"interval\": " + interval + "}}");
         }
         public bool SetMode(int mode)
         {
-
-            return Send("{\"type\":\"set-antivirus-mode\",\"data\":{\"mode\":" + mode.ToString() + "}}");
+            return Send("{\"type\":\"set-antivirus-mode\",\"data\":{\"mode\":" + mode + "}}");
         }
         public bool PerformUpgradAV()
         {
@@ -405,32 +396,28 @@ namespace DalveTro.Models
         }
         public bool CustomScan(string[] path)
         {
-            var stp = new SocketModels.CustomScan(path);
-            return Send(stp);
+            return Send(new SocketModels.CustomScan(path));
         }
         /// <summary>
         /// Reuses the full-scan packet with only Type changed.
         /// </summary>
         public bool QuickScan(string path)
         {
-            var fs = new SocketModels.FullScan(path);
-            fs.Type = "quick-scan";
-            return Send(fs);
+            var scan = new SocketModels.FullScan(path);
+            scan.Type = "quick-scan";
+            return Send(scan);
         }
         public bool FullScan(string path)
         {
-            var fs = new SocketModels.FullScan(path);
-            return Send(fs);
+            return Send(new SocketModels.FullScan(path));
         }
         public bool StopScan()
         {
-            var fs = new SocketModels.StopScan();
-            return Send(fs);
+            return Send(new SocketModels.StopScan());
         }
         public bool GetScanInformation()
         {
-            var fs = new SocketModels.ScanInformation();
-            return Send(fs);
+            return Send(new SocketModels.ScanInformation());
         }
         /// <summary>
         /// Requests licence information right after the trial request. The trial reply arrives
@@ -449,13 +436,11 @@ namespace DalveTro.Models
         }
         public bool GetInitializeInformation()
         {
-            var data = new SocketModels.GetInitializeInformation();
-            return Send(data);
+            return Send(new SocketModels.GetInitializeInformation());
         }
         public bool GetLicense()
         {
-            var lic = new SocketModels.GetLicense();
-            return Send(lic);
+            return Send(new SocketModels.GetLicense());
         }
         public bool LicenseStep1(string code)
         {
