@@ -1,3 +1,4 @@
+using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
@@ -146,19 +147,16 @@ namespace DalveTro.Infrastructure
                     }
                 }
 
-                // Server times are Unix seconds, counted from this UTC epoch.
-                var dtDateTime = 
-                    new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
-
-                // Values up to 864000 seconds (ten days after the epoch) are taken as unset, and
-                // the old text is kept. For example, 1600000000 gives a date in September 2020.
+                // Server times are Unix seconds. Values up to 864000 seconds (ten days after the
+                // epoch) are taken as unset, and the old text is kept. For example, 1600000000 gives
+                // a date in September 2020.
                 if (detail.LastSuccessfulUpdateTime > 864000)
                 {
                     // Out-of-range values make AddSeconds throw; the error is ignored and the
                     // previous text stays.
                     try
                     {
-                        var t = dtDateTime.AddSeconds(detail.LastSuccessfulUpdateTime).ToLocalTime();
+                        var t = DateTime.UnixEpoch.AddSeconds(detail.LastSuccessfulUpdateTime).ToLocalTime();
                         LastUpdate = t.ToString("yyyy/MM/dd h:mm tt ");
                     }
                     catch
@@ -171,7 +169,7 @@ namespace DalveTro.Infrastructure
                 {
                     try
                     {
-                        var t = dtDateTime.AddSeconds(detail.ExpireDate);
+                        var t = DateTime.UnixEpoch.AddSeconds(detail.ExpireDate);
                         Remining = t.ToString("yyyy/MM/dd");
                     }
                     catch

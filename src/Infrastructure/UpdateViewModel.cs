@@ -48,7 +48,7 @@ namespace DalveTro.Infrastructure
         private void ShowLastUpdate(double time)
         {
             if (time > 864000)
-                LastUpdate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(time).ToLocalTime().ToString("yyyy/MM/dd h:mm tt");
+                LastUpdate = DateTime.UnixEpoch.AddSeconds(time).ToLocalTime().ToString("yyyy/MM/dd h:mm tt");
         }
 
         public override void OnShow()

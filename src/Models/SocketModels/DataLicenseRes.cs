@@ -31,11 +31,9 @@ namespace DalveTro.Models.SocketModels
                     // ExpirationTime keeps its previous text.
                     try
                     {
-                        var systemTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-                        DateTime nowDT = systemTime.AddSeconds(value);
                         // In a custom format the "/" is the current culture's date separator, so
                         // another character may appear.
-                        ExpirationTime = nowDT.ToString("yyyy/MM/dd");
+                        ExpirationTime = DateTime.UnixEpoch.AddSeconds(value).ToString("yyyy/MM/dd");
                     }
                     catch { }
                 }
