@@ -38,10 +38,10 @@ namespace DalveTro
         private void CheckSingleInstanceApplication()
         {
             //retrieve a list of all running processes with this program's name
-            var notepads = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
+            var processes = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
 
             //more than 1? Then exit
-            if (notepads.Length > 1)
+            if (processes.Length > 1)
             {
                 Shutdown();
             }

@@ -44,28 +44,27 @@ namespace DalveTro.Infrastructure
             {
                 // Only nodes with IsChecked exactly true count; null (partly checked) and nodes
                 // with an empty path are skipped.
-                var ss = FolderView.SelectMany(GetNodeAndChildren).Where(x => x.IsChecked == true && !string.IsNullOrEmpty(x.Path))
+                var checkedFolders = FolderView.SelectMany(GetNodeAndChildren).Where(x => x.IsChecked == true && !string.IsNullOrEmpty(x.Path))
                     .ToArray();
 
                 // With nothing selected no scan is sent; a localized warning is shown instead.
-                if (!ss.Any())
+                if (!checkedFolders.Any())
                 {
-                    var r = Application.Current.FindResource("NoSelectFolder");
-                    Message = (string) r;
+                    Message = (string)Application.Current.FindResource("NoSelectFolder");
 
                     return;
                 }
 
                 Message = string.Empty;
-                var c = ss.Select(x => x.Path).ToArray();
+                var paths = checkedFolders.Select(x => x.Path).ToArray();
 
-                _appSocket.CustomScan(c);
+                _appSocket.CustomScan(paths);
                 // The scan is requested before the progress screen is shown, so early progress
                 // events may arrive before the caption is set.
-                var (control, _) = _mainViewModel.ShowContent(typeof(IFullScanViewModel)); 
+                var (viewModel, _) = _mainViewModel.ShowContent(typeof(IFullScanViewModel));
                 
-                ((IFullScanViewModel)control).CaptionScan = "AdvanceScanCaption";
-                ((IFullScanViewModel)control).PathScanCustom = c;
+                ((IFullScanViewModel)viewModel).CaptionScan = "AdvanceScanCaption";
+                ((IFullScanViewModel)viewModel).PathScanCustom = paths;
                 return;
             }
 
@@ -84,15 +83,12 @@ namespace DalveTro.Infrastructure
             get => _folderView;
             set
             {
-                // Notifies only on a real change; the assignment after the block leaves the field
-                // unchanged either way.
+                // Notifies only on a real change.
                 if (!Equals(_folderView, value))
                 {
                     _folderView = value;
                     NotifyPropertyChanged(() => FolderView);
                 }
-
-                _folderView = value;
             }
         }
 
@@ -106,8 +102,6 @@ namespace DalveTro.Infrastructure
                     _message = value;
                     NotifyPropertyChanged(() => Message);
                 }
-
-                _message = value;
             }
         }
     }

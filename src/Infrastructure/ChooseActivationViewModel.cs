@@ -50,22 +50,22 @@ namespace DalveTro.Infrastructure
             {
                 // UseShellExecute is needed on .NET 5 to open a URL in the default browser;
                 // without it Process.Start fails on a non-executable.
-                var myProcess = new ProcessStartInfo
+                var startInfo = new ProcessStartInfo
                 {
                     FileName = "https://vendor.example/shop",
                     UseShellExecute = true
                 };
 
-                Process.Start(myProcess);
+                Process.Start(startInfo);
 
                 return;
             }
 
             if (data == "Trial")
             {
-                var (control, _) = _mainViewModel.ShowContent(typeof(ILicenseViewModel));
+                var (viewModel, _) = _mainViewModel.ShowContent(typeof(ILicenseViewModel));
                 // If the shown content is not a licence screen the trial flag is left as is.
-                if (!(control is ILicenseViewModel license))
+                if (!(viewModel is ILicenseViewModel license))
                 {
                     return;
                 }

@@ -74,8 +74,8 @@ namespace DalveTro.Infrastructure
             {
                 // A stopped scan shows the cancelled text, otherwise finished; counters take the
                 // final totals.
-                var ss = finishing.Data.IsStopped ? "ScanCanceled" : "ScanFinished";
-                StateName = (string)Application.Current.FindResource(ss);
+                var stateKey = finishing.Data.IsStopped ? "ScanCanceled" : "ScanFinished";
+                StateName = (string)Application.Current.FindResource(stateKey);
 
                 CanStop = false;
                 CanStart = true;
@@ -94,8 +94,8 @@ namespace DalveTro.Infrastructure
             _appSocket.RestoreQuarantineFileByName(file.Location);
             Application.Current.Dispatcher.Invoke(() =>
             {
-                var oo = List.Where(x => x.Location != file.Location).ToList();
-                List = new ObservableCollection<QuarantineFilesView>(oo);
+                var others = List.Where(x => x.Location != file.Location).ToList();
+                List = new ObservableCollection<QuarantineFilesView>(others);
             });
 
             NotifyPropertyChanged(() => List);
@@ -129,13 +129,13 @@ namespace DalveTro.Infrastructure
                 NotifyPropertyChanged(() => CaptionScan);
                 // CaptionScan holds a resource key; Caption gets the localized text. If the key is
                 // not found, Caption keeps its previous value.
-                var r = Application.Current.FindResource(CaptionScan);
-                if (r == null)
+                var caption = Application.Current.FindResource(CaptionScan);
+                if (caption == null)
                 {
                     return;
                 }
 
-                Caption = (string) r;
+                Caption = (string)caption;
                 NotifyPropertyChanged(() => Caption);
             }
         }

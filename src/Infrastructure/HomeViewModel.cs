@@ -75,12 +75,11 @@ namespace DalveTro.Infrastructure
                 {
                     // The collection is replaced rather than edited, so the Messages setter raises
                     // the change for the binding.
-                    var ss = _messages.Where(x => x.MessageType != MessageType.RealTimeProtection).ToList();
-                    Messages = new ObservableCollection<MessageServer>(ss);
+                    var others = _messages.Where(x => x.MessageType != MessageType.RealTimeProtection).ToList();
+                    Messages = new ObservableCollection<MessageServer>(others);
                 }
-                else if(!report.Data.RealTime)
+                else
                 {
-                    
                     NewMessageServer(new MessageServer
                     {
                         ImageMessageType = ImageMessageType.Danger,
@@ -97,10 +96,10 @@ namespace DalveTro.Infrastructure
                 // unchanged.
                 if (finish.Data.Success)
                 {
-                    var ss = _messages.Where(x => x.MessageType != MessageType.NoUpdate)
+                    var others = _messages.Where(x => x.MessageType != MessageType.NoUpdate)
                         .ToList();
-                    
-                    Messages = new ObservableCollection<MessageServer>(ss);
+
+                    Messages = new ObservableCollection<MessageServer>(others);
                 }
             };
 
@@ -112,8 +111,8 @@ namespace DalveTro.Infrastructure
                 {
                     if (Messages.Count(x => x.MessageType == MessageType.Active) > 0)
                     {
-                        var oo = Messages.Where(x => x.MessageType != MessageType.Active).ToList();
-                        Messages = new ObservableCollection<MessageServer>(oo);
+                        var others = Messages.Where(x => x.MessageType != MessageType.Active).ToList();
+                        Messages = new ObservableCollection<MessageServer>(others);
                     }
                     
                     if (Messages.Count(x => x.MessageType == MessageType.NoActive) < 1)
@@ -131,8 +130,8 @@ namespace DalveTro.Infrastructure
                 {
                     if (Messages.Count(x => x.MessageType == MessageType.NoActive) > 0)
                     {
-                        var oo = Messages.Where(x => x.MessageType != MessageType.NoActive).ToList();
-                        Messages = new ObservableCollection<MessageServer>(oo);
+                        var others = Messages.Where(x => x.MessageType != MessageType.NoActive).ToList();
+                        Messages = new ObservableCollection<MessageServer>(others);
                     }
                     
                     if (Messages.Count(x => x.MessageType == MessageType.Active) <1)
@@ -186,9 +185,9 @@ namespace DalveTro.Infrastructure
         /// </summary>
         public bool NewMessageServer(MessageServer message)
         {
-            var ss = Messages.Where(x => x.MessageType != message.MessageType).ToList();
-            ss.Insert(0, message);
-            Messages = new ObservableCollection<MessageServer>(ss);
+            var messages = Messages.Where(x => x.MessageType != message.MessageType).ToList();
+            messages.Insert(0, message);
+            Messages = new ObservableCollection<MessageServer>(messages);
             return true;
         }
 

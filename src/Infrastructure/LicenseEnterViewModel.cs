@@ -72,8 +72,8 @@ namespace DalveTro.Infrastructure
                         // through the dispatcher.
                         Application.Current.Dispatcher.Invoke(() =>
                         {
-                            var (view, _) = _mainViewModel.ShowContent(typeof(ILicenseViewModel));
-                            if (!(view is ILicenseViewModel viewModel))
+                            var (shown, _) = _mainViewModel.ShowContent(typeof(ILicenseViewModel));
+                            if (!(shown is ILicenseViewModel viewModel))
                                 return;
                             // Opens the owner-details screen in non-trial mode and carries the
                             // entered code into its licence field.

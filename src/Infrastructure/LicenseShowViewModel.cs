@@ -59,7 +59,7 @@ namespace DalveTro.Infrastructure
             {
                 // Compares references only, so a new object with equal contents still raises a
                 // change notification.
-                if ((object)_viewClass == (object)value)
+                if (_viewClass == value)
                     return;
 
                 _viewClass = value;

@@ -39,8 +39,8 @@ namespace DalveTro.Infrastructure
 
         private void ShowScan(string caption)
         {
-            var (control, _) = _mainViewModel.ShowContent(typeof(IFullScanViewModel));
-            ((IFullScanViewModel)control).CaptionScan = caption;
+            var (viewModel, _) = _mainViewModel.ShowContent(typeof(IFullScanViewModel));
+            ((IFullScanViewModel)viewModel).CaptionScan = caption;
         }
     }
 }

@@ -9,10 +9,10 @@ namespace DalveTro.Models
         /// Affects the calling thread only; an unknown culture name throws
         /// CultureNotFoundException.
         /// </summary>
-        public static void SetCultureInfo(string clature)
+        public static void SetCultureInfo(string culture)
         {
-            Thread.CurrentThread.CurrentCulture = new CultureInfo(clature);
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(clature);
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
         }
 
         public static void SetCultureInfoFa()

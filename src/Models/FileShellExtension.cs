@@ -10,7 +10,7 @@ namespace DalveTro.Models
         /// </summary>
         public static void Register(string fileType, string shellKeyName, string menuText, string menuCommand)
         {
-            var shellKey = @"" +fileType + @"\shell\" + shellKeyName ;
+            var shellKey = fileType + @"\shell\" + shellKeyName;
 
             using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(shellKey))
             {
@@ -25,7 +25,7 @@ namespace DalveTro.Models
 
         public static void UnRegister(string fileType, string shellKeyName)
         {
-            var shellKey = @"" + fileType + @"\shell\" + shellKeyName;
+            var shellKey = fileType + @"\shell\" + shellKeyName;
             // Removes the key together with its command subkey; throws if the key is absent.
             Registry.ClassesRoot.DeleteSubKeyTree(shellKey);
         }

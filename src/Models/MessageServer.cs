@@ -9,7 +9,7 @@ namespace DalveTro.Models
         {
             get
             {
-                return _isExpand    ;
+                return _isExpand;
             }
             set
             {

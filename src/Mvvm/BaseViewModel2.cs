@@ -23,7 +23,6 @@ namespace DalveTro.Mvvm
                     _content = value;
                     NotifyPropertyChanged(() => Content);
                 }
-                _content = value;
             }
 
         }

@@ -14,10 +14,9 @@ namespace DalveTro.Mvvm
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // A null or any other type yields null, so the bound image shows nothing.
-            if (!(value is ImageMessageType))
+            if (!(value is ImageMessageType type))
                 return null;
-            var val = (ImageMessageType)value;
-            return new Uri($@"pack://application:,,,/Resources/ImagesUpdate/{val}.png");
+            return new Uri($@"pack://application:,,,/Resources/ImagesUpdate/{type}.png");
         }
 
         /// <summary>
