@@ -148,11 +148,11 @@ namespace DalveTro.Tests
         }
 
         [Fact]
-        public void LeftKeepsTheEndOfALongName()
+        public void RightKeepsTheEndOfALongName()
         {
             var name = new string('a', 10) + new string('b', 50);
-            Assert.Equal(new string('b', 50) + "...", FullScanViewModel.Left(name, 50));
-            Assert.Equal("short", FullScanViewModel.Left("short", 50));
+            Assert.Equal(new string('b', 50) + "...", FullScanViewModel.Right(name, 50));
+            Assert.Equal("short", FullScanViewModel.Right("short", 50));
         }
     }
 }

@@ -54,7 +54,7 @@ namespace DalveTro.Infrastructure
                 CanStart = false;
                 // Only the last 50 characters of the path are kept, so the file name stays visible
                 // on long paths.
-                FileName = Left(detail.Data.Name, 50);
+                FileName = Right(detail.Data.Name, 50);
                 ScannedFile = detail.Data.Scanned;
                 Unresolved = detail.Data.Unresolved;
                 InfectedFile = detail.Data.TotalInfected;
@@ -102,17 +102,17 @@ namespace DalveTro.Infrastructure
         }
 
         /// <summary>
-        /// Keeps the end of the string, not the start: for a 60-character path and max 50, the last
+        /// Keeps the end of the string: for a 60-character path and max 50, the last
         /// 50 characters plus "..." are returned. Null or empty input is returned as is; a negative
         /// length counts as positive.
         /// </summary>
-        public static string Left(string value, int maxLength)
+        public static string Right(string value, int maxLength)
         {
             if (string.IsNullOrEmpty(value)) return value;
             maxLength = Math.Abs(maxLength);
 
-            if (!string.IsNullOrEmpty(value) && (value.Length > maxLength))
-                return value.Substring((value.Length - maxLength)) + "...";
+            if (value.Length > maxLength)
+                return value.Substring(value.Length - maxLength) + "...";
 
             return value;
         }
