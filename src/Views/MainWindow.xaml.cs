@@ -5,14 +5,13 @@ using System.Windows.Controls.Primitives;
 using Hardcodet.Wpf.TaskbarNotification;
 using DalveTro.Infrastructure;
 using DalveTro.Models;
-using MyCustomWindow = DalveTro.Models.MyCustomWindow;
 
 namespace DalveTro.Views
 {
     /// <summary>
     /// Interaction logic for MainWindow.xaml
     /// </summary>
-    public partial class MainWindow : MyCustomWindow, DalveTro.Models.IMainWindow
+    public partial class MainWindow : MyCustomWindow, IMainWindow
     {
         /// <summary>
         /// Unless ShutDown is set, closing only hides the window to the tray, and the tray icon is
@@ -54,7 +53,7 @@ namespace DalveTro.Views
 
                 // After 6 * 1000 ms, that is 6 seconds, the balloon closes unless hovering resets
                 // the timer.
-                this.MyNotifyIcon.ShowCustomBalloon(balloon, System.Windows.Controls.Primitives.PopupAnimation.Fade, 6 * 1000);
+                this.MyNotifyIcon.ShowCustomBalloon(balloon, PopupAnimation.Fade, 6 * 1000);
             };
             view.DoToolTip = (type, message, title) =>
             {
@@ -64,20 +63,17 @@ namespace DalveTro.Views
                 {
                     var balloon = new ScanBalloon() { BalloonText = message, BalloonTitle = title };
 
-                    this.MyNotifyIcon.ShowCustomBalloon(balloon, System.Windows.Controls.Primitives.PopupAnimation.Fade, 6 * 1000);
+                    this.MyNotifyIcon.ShowCustomBalloon(balloon, PopupAnimation.Fade, 6 * 1000);
                 }
-                else
-                    if (type == 2)
+                else if (type == 2)
                 {
                     this.MyNotifyIcon.HideBalloonTip();
                 }
-                else
-                        if (type == 3)
+                else if (type == 3)
                 {
                     this.MyNotifyIcon.ShowBalloonTip(title, message, this.MyNotifyIcon.Icon, false);
                 }
-                else
-                            if (type == 4)
+                else if (type == 4)
                 {
                     this.MyNotifyIcon.CloseBalloon();
                 }
@@ -89,7 +85,7 @@ namespace DalveTro.Views
             // This is set first so that OnClosing takes the real-close path and disposes the tray
             // icon.
             ShutDown = true;
-            System.Windows.Application.Current.Shutdown();
+            Application.Current.Shutdown();
         }
     }
 }
