@@ -1,7 +1,6 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.FileProviders;
-using OxyPlot.Axes;
 using DalveTro.Infrastructure;
 using DalveTro.Mvvm;
 using DalveTro.Views;
