@@ -5,7 +5,7 @@ using DalveTro.Mvvm;
 
 namespace DalveTro.Infrastructure
 {
-    [ContextDefine(typeof(DalveTro.Models.IAboutControl))]
+    [ContextDefine(typeof(IAboutControl))]
     public class AboutViewModel : BaseViewModel2, IAboutViewModel
     {
         private readonly IMainViewModel _mainViewModel;
